@@ -1,0 +1,28 @@
+using System;
+using System.Security;
+using Boo.Lang;
+using UnityScript.Lang;
+using UnityEngine;
+using System.Runtime.CompilerServices;
+[Serializable]
+public class frames_instrus : MonoBehaviour
+{
+	public GameObject obj;
+	
+	public double times;
+	
+	public string Str;
+	
+	public virtual void Start()
+	{
+		obj = this.gameObject;
+		obj.animation.Play(Str);
+		// Speed 0 freezes the clip at the given time, so the object shows one fixed pose.
+		obj.animation[Str].time = ((float)(times));
+		obj.animation[Str].speed = ((float)(0));
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

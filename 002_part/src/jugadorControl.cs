@@ -1,0 +1,513 @@
+using System;
+using System.Collections;
+using UnityEngine;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+using Array = UnityScript.Lang.Array;
+
+[Serializable]
+public class jugadorControl : MonoBehaviour {
+	public GameObject jugador;
+
+	public bool jugadorActivo = false;
+
+	public double zonaAra;
+
+	public GameObject controller;
+
+	public double posZ;
+
+	public GameObject rivalsObj;
+
+	public GameObject optionsObj;
+
+	public double distanciaRadi;
+
+	public double distanciaGreu;
+
+	public bool opcionsPosades = false;
+
+	public bool zonaGreu = false;
+
+	public bool zonaFin = false;
+
+	public bool pasado = false;
+
+	public GameObject rivalActual;
+
+	public bool hihaRival = false;
+
+	public double distEntreZones;
+
+	public bool rivalComprovat = false;
+
+	public bool enZona = false;
+
+	public int diferencia;
+
+	public Vector3 posJugador = default(Vector3);
+
+	public Vector3 posRivalActual = default(Vector3);
+
+	public Array rivalsPassats;
+
+	public Array arrayPosNoms = default(Array);
+
+	public double posZActual;
+
+	public double metresAcumulats = 0.0;
+
+	public GameObject portero;
+
+	public double puntNum = 0.0;
+
+	public double totalZones;
+
+	public string rivalEscollit;
+
+	public string ubicacio;
+
+	public tk2dSprite sprits;
+
+	public tk2dAnimatedSprite animSprite;
+
+	public double timers = 0.0;
+
+	public double tempsZones = 0.0;
+
+	public double fotogramaRodeta = 1.0;
+
+	public bool timerActiu = false;
+
+	public double counterFrames = 0.0;
+
+	public double tempsQfalta = 0.0;
+
+	public double freimreit = 0.0;
+
+	public double segondets = 0.0;
+
+	public double contaFrames = 0.0;
+
+	public bool Nopaused;
+	
+	public virtual void Start()
+	{
+		jugador = ((Component)this).gameObject;
+		rivalsObj = GameObject.Find("Rivals");
+		controller = GameObject.Find("Controller");
+		optionsObj = GameObject.Find("Opcions");
+		posJugador = jugador.transform.position;
+		// Thresholds in world units: options appear inside 11, and the rival reacts inside 4.
+		distanciaRadi = (double)11f;
+		distanciaGreu = (double)4f;
+		Nopaused = true;
+		pasado = false;
+		// Until buscarProper runs, the first rival is the one named "rival0".
+		rivalActual = GameObject.Find(RuntimeServices.op_Addition("rival", (object)0));
+		rivalsPassats = new Array();
+		portero = GameObject.Find("porter");
+		opcionsReset("vengo de START");
+	}
+
+	public virtual void inicioZona(int temps, int numZona)
+	{
+		tempsZones = (double)temps;
+		jugador = ((Component)this).gameObject;
+		// posZ is floored, and the tween stops one unit short of it (posZ - 1).
+		posZ = (double)Mathf.Floor((float)((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).getPosZ(numZona));
+		jugador.animation.CrossFade("Correr_sprint");
+		double num = ((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).getTimeDelay();
+		double num2 = ((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).getnumZones();
+		Array rivalesDriblados = ((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).getRivalesDriblados();
+		// When at least two rivals have been dribbled and the last entry is "noRival", the run
+		// starts with no options delay.
+		if (rivalesDriblados.length >= 2 && RuntimeServices.EqualityOperator(rivalesDriblados[rivalesDriblados.length - 1], (object)"noRival"))
+		{
+			Debug.Log((object)" PUTAAAAAAA ");
+			temps = (int)((float)temps + 0.95f);
+			num = (double)0;
+		}
+		GameObject obj = jugador;
+		Hash args = new Hash();
+		((System.Collections.Hashtable)args).Add((object)"z", (object)(posZ - 1.0));
+		((System.Collections.Hashtable)args).Add((object)"time", (object)temps);
+		((System.Collections.Hashtable)args).Add((object)"onupdate", (object)"updateMoves");
+		((System.Collections.Hashtable)args).Add((object)"onupdatetarget", (object)((Component)this).gameObject);
+		((System.Collections.Hashtable)args).Add((object)"oncomplete", (object)"finMovement");
+		((System.Collections.Hashtable)args).Add((object)"oncompletetarget", (object)((Component)this).gameObject);
+		((System.Collections.Hashtable)args).Add((object)"easetype", (object)"linear");
+		((System.Collections.Hashtable)args).Add((object)"delay", (object)num);
+		iTween.MoveTo(obj, (System.Collections.Hashtable)args);
+		if (jugadorActivo)
+		{
+			Debug.Log((object)RuntimeServices.op_Addition("inicioZona  \tjugadorActivo ", (object)jugador.transform.name));
+			hihaRival = buscarProper();
+			// On the last zone the ball is not moved from here.
+			if (numZona != totalZones - 1)
+			{
+				// If the last dribbled entry is "noRival", the ball is not moved here for this
+				// zone. This indexes the last element, so the list must not be empty at this
+				// point.
+				if (RuntimeServices.EqualityOperator(rivalesDriblados[rivalesDriblados.length - 1], (object)"noRival"))
+				{
+					return;
+				}
+				((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).pilotaMove();
+			}
+		}
+	}
+
+	public virtual void moveToPorter(int temps, double lloc, int numZona)
+	{
+		((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).killJugadors();
+		timers = (double)0;
+		double num = ((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).getTimeDelay();
+		// The final run targets the z of the previous zone index, at lateral position lloc, and
+		// lasts 0.2 s longer than temps.
+		double num2 = (double)Mathf.Floor((float)((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).getPosZ(numZona - 1));
+		GameObject obj = jugador;
+		Hash args = new Hash();
+		((System.Collections.Hashtable)args).Add((object)"z", (object)num2);
+		((System.Collections.Hashtable)args).Add((object)"x", (object)lloc);
+		((System.Collections.Hashtable)args).Add((object)"time", (object)((float)temps + 0.2f));
+		((System.Collections.Hashtable)args).Add((object)"onupdate", (object)"updateMovesFinal");
+		((System.Collections.Hashtable)args).Add((object)"onupdatetarget", (object)((Component)this).gameObject);
+		((System.Collections.Hashtable)args).Add((object)"oncomplete", (object)"finMovement");
+		((System.Collections.Hashtable)args).Add((object)"oncompletetarget", (object)((Component)this).gameObject);
+		((System.Collections.Hashtable)args).Add((object)"easetype", (object)"linear");
+		((System.Collections.Hashtable)args).Add((object)"delay", (object)num);
+		iTween.MoveTo(obj, (System.Collections.Hashtable)args);
+		hihaRival = true;
+		rivalActual = portero;
+		// The floored distance to the goalkeeper at the start of the final run.
+		diferencia = (int)Mathf.Floor(Vector3.Distance(portero.transform.position, posJugador));
+		string optionClicked = ((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).getOptionClicked();
+		if (jugador.transform.name == "jugadormig")
+		{
+			if (optionClicked == "pase")
+			{
+				((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).pilotaMove();
+			}
+		}
+		else if (optionClicked == "regate")
+		{
+			Debug.Log((object)"regate to kill porter ");
+		}
+		else
+		{
+			((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).pilotaBandesFinal();
+		}
+	}
+
+	public virtual void updateMovesFinal()
+	{
+		((AudioSource)((Component)GameObject.Find("correr")).GetComponent(typeof(AudioSource))).Stop();
+		double num = default(double);
+		posJugador = jugador.transform.position;
+		num = (double)Mathf.Floor(Vector3.Distance(portero.transform.position, posJugador));
+		// Options for the goalkeeper appear the first time the player is within distanciaRadi of
+		// him. opcionsPosades prevents them from being created again on later updates.
+		if (!(num >= distanciaRadi) && !opcionsPosades)
+		{
+			((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).finMovePilota();
+			rivalActual.animation.CrossFade("espera_porter");
+			((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).mostraOpcions();
+			enZona = true;
+			((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).setClicable();
+			opcionsTrue("vengo de Updates");
+			((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).createOptions();
+		}
+	}
+
+	public virtual void opcionsReset(string str)
+	{
+		opcionsPosades = false;
+	}
+
+	public virtual void opcionsTrue(string str)
+	{
+		opcionsPosades = true;
+	}
+
+	public virtual void setPause(bool _bool)
+	{
+		Nopaused = _bool;
+	}
+
+	public virtual IEnumerator updateMoves()
+	{
+		if (Nopaused)
+		{
+			// Paused updates do not advance timers, so the countdown freezes with the game.
+			timers++;
+			if (jugadorActivo)
+			{
+				double num = default(double);
+				posJugador = jugador.transform.position;
+				if (hihaRival)
+				{
+					posRivalActual = rivalActual.transform.position;
+					rivalEscollit = rivalActual.transform.name;
+					num = posRivalActual.z - posJugador.z;
+				}
+				else
+				{
+					// With no rival, the gap is measured to the zone's end z. "regate" is selected
+					// automatically, so no choice is shown.
+					rivalEscollit = "noRival";
+					posRivalActual = new Vector3((float)0, (float)posZ, (float)0);
+					num = posZ - posJugador.z;
+					((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).setOptionClicked("regate");
+				}
+				metresAcumulats = num;
+				// The chosen rival (or "noRival") is reported to the controller only once per
+				// zone. resetJugador clears rivalComprovat for the next zone.
+				if (!rivalComprovat)
+				{
+					if (rivalEscollit == "noRival")
+					{
+						((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).sumaPlayerActiuSiNoRival();
+					}
+					Debug.Log((object)RuntimeServices.op_Addition("rivalEscollit ", (object)rivalEscollit));
+					((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).setRivalActual(rivalEscollit);
+					rivalComprovat = true;
+				}
+				// The options window is open only while the rival is strictly between
+				// distanciaGreu (4) and distanciaRadi (11) ahead. opcionsPosades makes sure
+				// options are created once per zone.
+				if (!(num >= distanciaRadi) && !(num <= distanciaGreu))
+				{
+					if (!opcionsPosades && rivalEscollit != "noRival")
+					{
+						((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).mostraOpcions();
+						// tempsQfalta is the time left, in updateMoves calls. timers goes up once
+						// per call, and a zone is taken as 55 calls per unit of tempsZones.
+						// Example: tempsZones 2 and timers 30 give 110 - 30 = 80, so freimreit =
+						// floor(80 / 17) = 4.
+						tempsQfalta = tempsZones * (double)55f - timers;
+						freimreit = (double)Mathf.Floor((float)(tempsQfalta / (double)17f));
+						timerActiu = true;
+						string strAct = null;
+						strAct = (string)((rivalControl)((Component)rivalActual).GetComponent(typeof(rivalControl))).getAction();
+						enZona = true;
+						((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).setClicable();
+						opcionsTrue("vengo de Updates");
+						((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).createOptions();
+						if (rivalActual.transform.name != "porter")
+						{
+							((rivalControl)((Component)rivalActual).GetComponent(typeof(rivalControl))).setRivalActivo();
+						}
+						if (strAct == "regatemig")
+						{
+							// Waits half the zone time less half a second before the rival acts.
+							// Example: tempsZones 3 gives a wait of 1.0 s.
+							yield return (object)new WaitForSeconds((float)(tempsZones / (double)2f - 0.5));
+							((rivalControl)((Component)rivalActual).GetComponent(typeof(rivalControl))).accioRival();
+						}
+					}
+				}
+				else if (!(num >= distanciaGreu) && !(num <= 1.5) && enZona && !zonaGreu)
+				{
+					((rivalControl)((Component)rivalActual).GetComponent(typeof(rivalControl))).accioRival();
+					zonaGreu = true;
+				}
+				if (timerActiu)
+				{
+					((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).rodetaTemps((double)freimreit, (double)tempsQfalta);
+				}
+				// Contact point: the gap is at most 1.5 with a real rival. zonaFin makes this run
+				// once. Unless setJuegoPasado already set pasado, the ball is lost.
+				if (!(num > 1.5) && rivalEscollit != "noRival" && !zonaFin && enZona)
+				{
+					zonaFin = true;
+					if (!pasado)
+					{
+						((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).setNoClicable();
+						GameObject piloteta = GameObject.Find("pilota");
+						// The ball is pushed 5 units back along z over one second, away from the
+						// goal direction.
+						double num2 = piloteta.transform.position.z - (double)5f;
+						GameObject obj = piloteta;
+						Hash args = new Hash();
+						((System.Collections.Hashtable)args).Add((object)"z", (object)num2);
+						((System.Collections.Hashtable)args).Add((object)"time", 1);
+						iTween.MoveTo(obj, (System.Collections.Hashtable)args);
+						bool boolian = ((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).perdiodoQue();
+						if (!boolian)
+						{
+							((AudioSource)((Component)GameObject.Find("xut_pase")).GetComponent(typeof(AudioSource))).Play();
+							// Lost() runs as its own coroutine, so the wait below does not delay
+							// it.
+							StartCoroutine_Auto(((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).Lost());
+							bool boolIntervingut = ((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).intervingutoNo();
+							if (!boolIntervingut)
+							{
+								yield return (object)new WaitForSeconds((float)1.5);
+								((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).posaCopy("Malregate");
+							}
+						}
+					}
+				}
+			}
+		}
+	}
+
+	public virtual double getMetresAcumulats()
+	{
+		return (double)metresAcumulats;
+	}
+
+	public virtual void setJugadorActivo(bool bol)
+	{
+		jugadorActivo = bol;
+	}
+
+	public virtual void finMovement()
+	{
+		timers = (double)0;
+		// Only a zone with no rival ends by itself here. Zones with a rival move on through other
+		// calls.
+		if (rivalEscollit == "noRival" && jugadorActivo)
+		{
+			Debug.Log((object)"finMovement \tnoRival");
+			((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).rotarPilota();
+			((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).zonaPassada();
+			((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).resetOps();
+			resetJugador();
+			// resetJugador clears jugadorActivo, so the player is made active again before the
+			// next zone starts.
+			setJugadorActivo(true);
+			((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).iniciZona();
+		}
+	}
+
+	public virtual void killTween()
+	{
+		iTween.Stop(jugador);
+	}
+
+	public virtual void activaFollow()
+	{
+		((Behaviour)(SmoothLookAt)jugador.GetComponent(typeof(SmoothLookAt))).enabled = true;
+	}
+
+	public virtual void desactivaFollow()
+	{
+		((Behaviour)(SmoothLookAt)jugador.GetComponent(typeof(SmoothLookAt))).enabled = false;
+	}
+
+	/// <summary>
+	/// Clears all per-zone flags and counters, so that the next zone's thresholds fire again.
+	/// </summary>
+	public virtual void resetJugador()
+	{
+		rivalComprovat = false;
+		zonaGreu = false;
+		zonaFin = false;
+		pasado = false;
+		enZona = false;
+		jugadorActivo = false;
+		((Behaviour)(SmoothLookAt)jugador.GetComponent(typeof(SmoothLookAt))).enabled = false;
+		opcionsReset("reset jugador");
+		timers = (double)0;
+		contaFrames = (double)0;
+		Nopaused = true;
+		fotogramaRodeta = (double)1;
+		counterFrames = (double)0;
+	}
+
+	public virtual void setJuegoPasado()
+	{
+		pasado = true;
+	}
+
+	public virtual bool buscarProper()
+	{
+		bool flag = default(bool);
+		flag = true;
+		Array array = new Array();
+		arrayPosNoms = new Array();
+		double num = (double)((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).CountChildren(rivalsObj.transform);
+		rivalsPassats = ((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).getRivalsPassats();
+		foreach (Transform item in rivalsObj.transform)
+		{
+			GameObject gameObject = ((Component)item).gameObject;
+			string nomRival = (string)gameObject.transform.name;
+			bool boolian = comprovaPassats(nomRival);
+			Vector3 position = gameObject.transform.position;
+			double num2 = (double)Mathf.Floor(Vector3.Distance(position, posJugador));
+			// A rival is a candidate only if it has not been passed and sits on exactly the same x
+			// lane as the player. This is an exact float match, so lanes must share identical x
+			// values.
+			if (!boolian && position.x == posJugador.x)
+			{
+				array.Push((object)num2);
+				arrayPosNoms.Push((object)nomRival);
+			}
+		}
+		if ((double)array.length < (double)1)
+		{
+			Debug.Log((object)"ES DONA EL CAS");
+			flag = false;
+			return flag;
+		}
+		double distMinima = RuntimeServices.UnboxDouble(array[0]);
+		double num3 = (double)0;
+		// The search starts from element 0 and skips any later distance that floors to 0. Example:
+		// distances [7, 0, 5] pick index 2. If element 0 itself is 0, it stays the pick.
+		for (int i = 1; i < array.length; i++)
+		{
+			double num4 = RuntimeServices.UnboxDouble(array[i]);
+			if (!(num4 >= distMinima) && !(num4 <= (double)0))
+			{
+				distMinima = num4;
+				num3 = (double)i;
+			}
+		}
+		rivalActual = GameObject.Find((string)arrayPosNoms[(int)num3]);
+		double num5 = (double)Mathf.Floor(rivalActual.transform.position.z - ((Component)this).gameObject.transform.position.z);
+		double num6 = ((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).obtenirDifMetres();
+		double num7 = distEntreZones;
+		double num8 = num5 - num6;
+		// A rival whose z gap, less obtenirDifMetres, is beyond distEntreZones belongs to a later
+		// zone. The lane is then treated as empty, and diferencia still keeps that gap.
+		if (!(num8 <= num7))
+		{
+			rivalActual = null;
+			flag = false;
+		}
+		diferencia = (int)num8;
+		return flag;
+	}
+
+	public virtual bool comprovaPassats(string nom)
+	{
+		bool result = default(bool);
+		// There is no early exit. The result is true if the name matches any passed rival, and
+		// false for an empty list.
+		for (int i = 0; i < rivalsPassats.length; i++)
+		{
+			if (RuntimeServices.EqualityOperator(nom, rivalsPassats[i]))
+			{
+				result = true;
+			}
+		}
+		return result;
+	}
+
+	public virtual double getPunt()
+	{
+		return (double)puntNum;
+	}
+
+	public virtual bool getZonaGreu()
+	{
+		return zonaGreu;
+	}
+	
+	public virtual void Main()
+	{
+	}
+}
