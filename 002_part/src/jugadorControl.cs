@@ -116,11 +116,11 @@ public class jugadorControl : MonoBehaviour {
 		tempsZones = (double)temps;
 		jugador = ((Component)this).gameObject;
 		// posZ is floored, and the tween stops one unit short of it (posZ - 1).
-		posZ = (double)Mathf.Floor((float)((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).getPosZ(numZona));
+		posZ = (double)Mathf.Floor((float)((ingameControl)controller.GetComponent(typeof(ingameControl))).getPosZ(numZona));
 		jugador.animation.CrossFade("Correr_sprint");
-		double num = ((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).getTimeDelay();
-		double num2 = ((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).getnumZones();
-		Array rivalesDriblados = ((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).getRivalesDriblados();
+		double num = ((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).getTimeDelay();
+		double num2 = ((ingameControl)controller.GetComponent(typeof(ingameControl))).getnumZones();
+		Array rivalesDriblados = ((ingameControl)controller.GetComponent(typeof(ingameControl))).getRivalesDriblados();
 		// When at least two rivals have been dribbled and the last entry is "noRival", the run
 		// starts with no options delay.
 		if (rivalesDriblados.length >= 2 && RuntimeServices.EqualityOperator(rivalesDriblados[rivalesDriblados.length - 1], (object)"noRival"))
@@ -154,19 +154,19 @@ public class jugadorControl : MonoBehaviour {
 				{
 					return;
 				}
-				((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).pilotaMove();
+				((ingameControl)controller.GetComponent(typeof(ingameControl))).pilotaMove();
 			}
 		}
 	}
 
 	public virtual void moveToPorter(int temps, double lloc, int numZona)
 	{
-		((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).killJugadors();
+		((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).killJugadors();
 		timers = (double)0;
-		double num = ((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).getTimeDelay();
+		double num = ((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).getTimeDelay();
 		// The final run targets the z of the previous zone index, at lateral position lloc, and
 		// lasts 0.2 s longer than temps.
-		double num2 = (double)Mathf.Floor((float)((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).getPosZ(numZona - 1));
+		double num2 = (double)Mathf.Floor((float)((ingameControl)controller.GetComponent(typeof(ingameControl))).getPosZ(numZona - 1));
 		GameObject obj = jugador;
 		Hash args = new Hash();
 		((System.Collections.Hashtable)args).Add((object)"z", (object)num2);
@@ -183,12 +183,12 @@ public class jugadorControl : MonoBehaviour {
 		rivalActual = portero;
 		// The floored distance to the goalkeeper at the start of the final run.
 		diferencia = (int)Mathf.Floor(Vector3.Distance(portero.transform.position, posJugador));
-		string optionClicked = ((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).getOptionClicked();
+		string optionClicked = ((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).getOptionClicked();
 		if (jugador.transform.name == "jugadormig")
 		{
 			if (optionClicked == "pase")
 			{
-				((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).pilotaMove();
+				((ingameControl)controller.GetComponent(typeof(ingameControl))).pilotaMove();
 			}
 		}
 		else if (optionClicked == "regate")
@@ -197,13 +197,13 @@ public class jugadorControl : MonoBehaviour {
 		}
 		else
 		{
-			((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).pilotaBandesFinal();
+			((ingameControl)controller.GetComponent(typeof(ingameControl))).pilotaBandesFinal();
 		}
 	}
 
 	public virtual void updateMovesFinal()
 	{
-		((AudioSource)((Component)GameObject.Find("correr")).GetComponent(typeof(AudioSource))).Stop();
+		((AudioSource)GameObject.Find("correr").GetComponent(typeof(AudioSource))).Stop();
 		double num = default(double);
 		posJugador = jugador.transform.position;
 		num = (double)Mathf.Floor(Vector3.Distance(portero.transform.position, posJugador));
@@ -211,13 +211,13 @@ public class jugadorControl : MonoBehaviour {
 		// him. opcionsPosades prevents them from being created again on later updates.
 		if (!(num >= distanciaRadi) && !opcionsPosades)
 		{
-			((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).finMovePilota();
+			((ingameControl)controller.GetComponent(typeof(ingameControl))).finMovePilota();
 			rivalActual.animation.CrossFade("espera_porter");
-			((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).mostraOpcions();
+			((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).mostraOpcions();
 			enZona = true;
-			((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).setClicable();
+			((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).setClicable();
 			opcionsTrue("vengo de Updates");
-			((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).createOptions();
+			((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).createOptions();
 		}
 	}
 
@@ -259,7 +259,7 @@ public class jugadorControl : MonoBehaviour {
 					rivalEscollit = "noRival";
 					posRivalActual = new Vector3((float)0, (float)posZ, (float)0);
 					num = posZ - posJugador.z;
-					((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).setOptionClicked("regate");
+					((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).setOptionClicked("regate");
 				}
 				metresAcumulats = num;
 				// The chosen rival (or "noRival") is reported to the controller only once per
@@ -268,10 +268,10 @@ public class jugadorControl : MonoBehaviour {
 				{
 					if (rivalEscollit == "noRival")
 					{
-						((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).sumaPlayerActiuSiNoRival();
+						((ingameControl)controller.GetComponent(typeof(ingameControl))).sumaPlayerActiuSiNoRival();
 					}
 					Debug.Log((object)RuntimeServices.op_Addition("rivalEscollit ", (object)rivalEscollit));
-					((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).setRivalActual(rivalEscollit);
+					((ingameControl)controller.GetComponent(typeof(ingameControl))).setRivalActual(rivalEscollit);
 					rivalComprovat = true;
 				}
 				// The options window is open only while the rival is strictly between
@@ -281,7 +281,7 @@ public class jugadorControl : MonoBehaviour {
 				{
 					if (!opcionsPosades && rivalEscollit != "noRival")
 					{
-						((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).mostraOpcions();
+						((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).mostraOpcions();
 						// tempsQfalta is the time left, in updateMoves calls. timers goes up once
 						// per call, and a zone is taken as 55 calls per unit of tempsZones.
 						// Example: tempsZones 2 and timers 30 give 110 - 30 = 80, so freimreit =
@@ -290,32 +290,32 @@ public class jugadorControl : MonoBehaviour {
 						freimreit = (double)Mathf.Floor((float)(tempsQfalta / (double)17f));
 						timerActiu = true;
 						string strAct = null;
-						strAct = (string)((rivalControl)((Component)rivalActual).GetComponent(typeof(rivalControl))).getAction();
+						strAct = (string)((rivalControl)rivalActual.GetComponent(typeof(rivalControl))).getAction();
 						enZona = true;
-						((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).setClicable();
+						((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).setClicable();
 						opcionsTrue("vengo de Updates");
-						((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).createOptions();
+						((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).createOptions();
 						if (rivalActual.transform.name != "porter")
 						{
-							((rivalControl)((Component)rivalActual).GetComponent(typeof(rivalControl))).setRivalActivo();
+							((rivalControl)rivalActual.GetComponent(typeof(rivalControl))).setRivalActivo();
 						}
 						if (strAct == "regatemig")
 						{
 							// Waits half the zone time less half a second before the rival acts.
 							// Example: tempsZones 3 gives a wait of 1.0 s.
 							yield return (object)new WaitForSeconds((float)(tempsZones / (double)2f - 0.5));
-							((rivalControl)((Component)rivalActual).GetComponent(typeof(rivalControl))).accioRival();
+							((rivalControl)rivalActual.GetComponent(typeof(rivalControl))).accioRival();
 						}
 					}
 				}
 				else if (!(num >= distanciaGreu) && !(num <= 1.5) && enZona && !zonaGreu)
 				{
-					((rivalControl)((Component)rivalActual).GetComponent(typeof(rivalControl))).accioRival();
+					((rivalControl)rivalActual.GetComponent(typeof(rivalControl))).accioRival();
 					zonaGreu = true;
 				}
 				if (timerActiu)
 				{
-					((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).rodetaTemps((double)freimreit, (double)tempsQfalta);
+					((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).rodetaTemps((double)freimreit, (double)tempsQfalta);
 				}
 				// Contact point: the gap is at most 1.5 with a real rival. zonaFin makes this run
 				// once. Unless setJuegoPasado already set pasado, the ball is lost.
@@ -324,7 +324,7 @@ public class jugadorControl : MonoBehaviour {
 					zonaFin = true;
 					if (!pasado)
 					{
-						((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).setNoClicable();
+						((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).setNoClicable();
 						GameObject piloteta = GameObject.Find("pilota");
 						// The ball is pushed 5 units back along z over one second, away from the
 						// goal direction.
@@ -334,18 +334,18 @@ public class jugadorControl : MonoBehaviour {
 						((System.Collections.Hashtable)args).Add((object)"z", (object)num2);
 						((System.Collections.Hashtable)args).Add((object)"time", 1);
 						iTween.MoveTo(obj, (System.Collections.Hashtable)args);
-						bool boolian = ((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).perdiodoQue();
+						bool boolian = ((ingameControl)controller.GetComponent(typeof(ingameControl))).perdiodoQue();
 						if (!boolian)
 						{
-							((AudioSource)((Component)GameObject.Find("xut_pase")).GetComponent(typeof(AudioSource))).Play();
+							((AudioSource)GameObject.Find("xut_pase").GetComponent(typeof(AudioSource))).Play();
 							// Lost() runs as its own coroutine, so the wait below does not delay
 							// it.
-							StartCoroutine_Auto(((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).Lost());
-							bool boolIntervingut = ((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).intervingutoNo();
+							StartCoroutine_Auto(((ingameControl)controller.GetComponent(typeof(ingameControl))).Lost());
+							bool boolIntervingut = ((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).intervingutoNo();
 							if (!boolIntervingut)
 							{
 								yield return (object)new WaitForSeconds((float)1.5);
-								((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).posaCopy("Malregate");
+								((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).posaCopy("Malregate");
 							}
 						}
 					}
@@ -372,14 +372,14 @@ public class jugadorControl : MonoBehaviour {
 		if (rivalEscollit == "noRival" && jugadorActivo)
 		{
 			Debug.Log((object)"finMovement \tnoRival");
-			((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).rotarPilota();
-			((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).zonaPassada();
-			((optionsControl)((Component)optionsObj).GetComponent(typeof(optionsControl))).resetOps();
+			((ingameControl)controller.GetComponent(typeof(ingameControl))).rotarPilota();
+			((ingameControl)controller.GetComponent(typeof(ingameControl))).zonaPassada();
+			((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).resetOps();
 			resetJugador();
 			// resetJugador clears jugadorActivo, so the player is made active again before the
 			// next zone starts.
 			setJugadorActivo(true);
-			((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).iniciZona();
+			((ingameControl)controller.GetComponent(typeof(ingameControl))).iniciZona();
 		}
 	}
 
@@ -429,8 +429,8 @@ public class jugadorControl : MonoBehaviour {
 		flag = true;
 		Array array = new Array();
 		arrayPosNoms = new Array();
-		double num = (double)((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).CountChildren(rivalsObj.transform);
-		rivalsPassats = ((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).getRivalsPassats();
+		double num = (double)((ingameControl)controller.GetComponent(typeof(ingameControl))).CountChildren(rivalsObj.transform);
+		rivalsPassats = ((ingameControl)controller.GetComponent(typeof(ingameControl))).getRivalsPassats();
 		foreach (Transform item in rivalsObj.transform)
 		{
 			GameObject gameObject = ((Component)item).gameObject;
@@ -468,7 +468,7 @@ public class jugadorControl : MonoBehaviour {
 		}
 		rivalActual = GameObject.Find((string)arrayPosNoms[(int)num3]);
 		double num5 = (double)Mathf.Floor(rivalActual.transform.position.z - ((Component)this).gameObject.transform.position.z);
-		double num6 = ((ingameControl)((Component)controller).GetComponent(typeof(ingameControl))).obtenirDifMetres();
+		double num6 = ((ingameControl)controller.GetComponent(typeof(ingameControl))).obtenirDifMetres();
 		double num7 = distEntreZones;
 		double num8 = num5 - num6;
 		// A rival whose z gap, less obtenirDifMetres, is beyond distEntreZones belongs to a later

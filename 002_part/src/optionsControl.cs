@@ -1109,9 +1109,9 @@ public class optionsControl : MonoBehaviour
 				Hashtable args = new Hashtable();
 				args.Add("position", afegit);
 				args.Add("time", 0.5f);
-				// The oncomplete has no oncompletetarget, so iTween sends it to the ball object
-				// rather than to this component.
+				// Aims oncomplete at this component, which holds bolaXao.
 				args.Add("oncomplete", "bolaXao");
+				args.Add("oncompletetarget", gameObject);
 				args.Add("easetype", "linear");
 				args.Add("delay", 0.3f);
 				iTween.MoveTo(pilotaObj, args);

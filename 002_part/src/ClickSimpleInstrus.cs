@@ -1,0 +1,16 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// An arrow or a numbered dot of the instruction pages.
+/// </summary>
+[Serializable]
+public class ClickSimpleInstrus : ClickSimple
+{
+	public double numero;
+
+	public virtual double getNumber()
+	{
+		return numero;
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// A kit button of Menu_1: its press goes to mainControl.clickedPlayer, which marks it.
+/// </summary>
+[Serializable]
+public class ClickSimplePlayers : ClickSimple
+{
+}

@@ -1,0 +1,90 @@
+// Stand-in for Unity's UnityScript/Boo runtime: Boo.Lang.Hash, Boo.Lang.Runtime.RuntimeServices, UnityScript.Lang.Array and UnityRuntimeServices.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+
+namespace Boo.Lang
+{
+	public class Hash : Hashtable { }
+}
+
+namespace Boo.Lang.Runtime
+{
+	public static class RuntimeServices
+	{
+		/// <summary>A string plus any value; whole numbers print without decimals ("frame_0" + 3.0 is "frame_03").</summary>
+		public static string op_Addition(object left, object right) { return Text(left) + Text(right); }
+
+		static string Text(object value)
+		{
+			if (value is double || value is float)
+			{
+				double d = Convert.ToDouble(value, CultureInfo.InvariantCulture);
+				if (d == Math.Floor(d) && Math.Abs(d) < 1e15)
+					return ((long)d).ToString(CultureInfo.InvariantCulture);
+				return ((IFormattable)value).ToString(null, CultureInfo.InvariantCulture);
+			}
+			return value == null ? "" : value.ToString();
+		}
+
+		static bool IsNumber(object o)
+		{
+			return o is int || o is long || o is float || o is double || o is short || o is byte || o is decimal;
+		}
+
+		/// <summary>Numbers are equal by value whatever their boxed types; anything else by Equals.</summary>
+		public static bool EqualityOperator(object left, object right)
+		{
+			if (IsNumber(left) && IsNumber(right))
+				return Convert.ToDouble(left) == Convert.ToDouble(right);
+			return Equals(left, right);
+		}
+
+		public static bool UnboxBoolean(object value) { return Convert.ToBoolean(value); }
+		public static double UnboxDouble(object value) { return Convert.ToDouble(value); }
+		public static float UnboxSingle(object value) { return Convert.ToSingle(value); }
+		public static int UnboxInt32(object value) { return Convert.ToInt32(value); }
+
+		public static object Coerce(object value, Type toType)
+		{
+			return value == null || toType.IsInstanceOfType(value) ? value : Convert.ChangeType(value, toType);
+		}
+	}
+}
+
+namespace UnityScript.Lang
+{
+	/// <summary>UnityScript's growable array of any values.</summary>
+	public class Array
+	{
+		readonly List<object> items = new List<object>();
+
+		public Array(params object[] items) { this.items.AddRange(items); }
+
+		public int length { get { return items.Count; } }
+
+		/// <summary>Setting past the end grows the array.</summary>
+		public object this[int index]
+		{
+			get { return items[index]; }
+			set
+			{
+				while (items.Count <= index)
+					items.Add(null);
+				items[index] = value;
+			}
+		}
+
+		public void Push(object value) { items.Add(value); }
+		public void push(object value) { items.Add(value); }
+
+		public override string ToString() { return string.Join(",", items); }
+	}
+
+	public static class UnityRuntimeServices
+	{
+		public static IEnumerator GetEnumerator(object enumerable) { return ((IEnumerable)enumerable).GetEnumerator(); }
+		public static void Update(IEnumerator enumerator, object current) { }
+	}
+}
