@@ -81,7 +81,7 @@ namespace Example
 		static bool Key(string name)
 		{
 			KeyCode key;
-			if (!Enum.TryParse(name, out key) || Array.IndexOf(Keys, key) < 0)
+			if (!Enum.TryParse(name, out key) || key.ToString() != name || Array.IndexOf(Keys, key) < 0)
 				return Fail("bad key: " + name + " (A, S, LeftArrow, RightArrow, UpArrow, DownArrow)");
 			Host.KeyDown(key);
 			Frames(1);
@@ -205,6 +205,8 @@ namespace Example
 
 		static string Number(object value)
 		{
+			if ((value is float || value is double) && Convert.ToDouble(value) == 0)
+				return "0";
 			IFormattable f = value as IFormattable;
 			return f == null ? value.ToString() : f.ToString(null, CultureInfo.InvariantCulture);
 		}

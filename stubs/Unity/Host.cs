@@ -189,7 +189,6 @@ namespace UnityEngine
 		{
 			GameObject copy = Copy(original);
 			copy.name = original.name + "(Clone)";
-			copy.transform.position = original.transform.position;
 			return copy;
 		}
 
@@ -220,14 +219,25 @@ namespace UnityEngine
 			throw new ArgumentException("no component class " + name);
 		}
 
+		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+
 		internal static MethodInfo FindMethod(Type type, string name, bool withArgument)
+		{
+			string key = type.FullName + "." + name + withArgument;
+			MethodInfo found;
+			if (!methods.TryGetValue(key, out found))
+				methods[key] = found = LookUpMethod(type, name, withArgument);
+			return found;
+		}
+
+		static MethodInfo LookUpMethod(Type type, string name, bool withArgument)
 		{
 			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 			for (Type t = type; t != null; t = t.BaseType)
 			{
-				MethodInfo[] methods = t.GetMethods(flags | BindingFlags.DeclaredOnly).Where(m => m.Name == name).ToArray();
-				MethodInfo best = methods.FirstOrDefault(m => m.GetParameters().Length == (withArgument ? 1 : 0))
-					?? methods.FirstOrDefault(m => m.GetParameters().Length == 0);
+				MethodInfo[] named = t.GetMethods(flags | BindingFlags.DeclaredOnly).Where(m => m.Name == name).ToArray();
+				MethodInfo best = named.FirstOrDefault(m => m.GetParameters().Length == (withArgument ? 1 : 0))
+					?? named.FirstOrDefault(m => m.GetParameters().Length == 0);
 				if (best != null)
 					return best;
 			}

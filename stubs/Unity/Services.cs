@@ -111,16 +111,22 @@ namespace UnityEngine
 		public static float timeScale { get; set; } = 1;
 	}
 
-	/// <summary>Sends a real HTTP GET (HttpClient honours the http_proxy setting); a coroutine that yields it waits until it is done.</summary>
+	/// <summary>Sends a real HTTP GET (HttpClient honours the http_proxy setting) and holds the frame until the answer is in, so a run that ends right after a stat has still sent it.</summary>
 	public class WWW
 	{
-		static readonly HttpClient client = new HttpClient();
-		readonly Task<string> request;
+		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+		readonly Task request;
 
 		public WWW(string url)
 		{
-			request = client.GetStringAsync(url);
-			request.ContinueWith(t => t.Exception, TaskContinuationOptions.OnlyOnFaulted);
+			request = client.GetAsync(url);
+			try
+			{
+				request.Wait();
+			}
+			catch (AggregateException)
+			{
+			}
 		}
 
 		public bool isDone { get { return request.IsCompleted; } }
