@@ -16,6 +16,7 @@ namespace UnityEngine
 		static List<Coroutine> coroutines = new List<Coroutine>();
 		static List<Object> toDestroy = new List<Object>();
 		static List<string> toLoad = new List<string>();
+		static List<GameObject> presses = new List<GameObject>();
 		static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		internal static int frame;
 		internal static double time;
@@ -43,13 +44,13 @@ namespace UnityEngine
 			Input.mousePosition = screenPosition;
 		}
 
-		/// <summary>Unity's OnMouseDown message to the shown object of that name.</summary>
+		/// <summary>Unity's OnMouseDown message to the shown object of that name, delivered in the next frame after the Start calls.</summary>
 		public static bool Press(string name)
 		{
 			GameObject go = GameObject.Find(name);
 			if (go == null)
 				return false;
-			go.SendMessage("OnMouseDown");
+			presses.Add(go);
 			return true;
 		}
 
@@ -60,6 +61,7 @@ namespace UnityEngine
 			coroutines = new List<Coroutine>();
 			toDestroy = new List<Object>();
 			toLoad = new List<string>();
+			presses = new List<GameObject>();
 			scenes = new Dictionary<string, Action>();
 			frame = 0;
 			time = 0;
@@ -72,7 +74,7 @@ namespace UnityEngine
 			Screen.Reset();
 		}
 
-		/// <summary>One frame: Start, Update, LateUpdate of shown behaviours in creation order, animations, coroutines, then destroys and scene loads.</summary>
+		/// <summary>One frame: Start, presses, Update, LateUpdate of shown behaviours in creation order, animations, coroutines, then destroys and scene loads.</summary>
 		public static void Frame()
 		{
 			frame++;
@@ -89,6 +91,11 @@ namespace UnityEngine
 					Call(b, "Start");
 				}
 			}
+			List<GameObject> pressed = presses;
+			presses = new List<GameObject>();
+			foreach (GameObject go in pressed)
+				if (!go.destroyed)
+					go.SendMessage("OnMouseDown");
 			foreach (Component c in components.ToArray())
 				if (c is MonoBehaviour && ((MonoBehaviour)c).started && Runs((Behaviour)c))
 					Call(c, "Update");

@@ -9,7 +9,6 @@ namespace UnityEngine
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-		public override string ToString() { return "(" + x + ", " + y + ")"; }
 	}
 
 	public struct Vector3
@@ -85,27 +84,12 @@ namespace UnityEngine
 			return new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
 		}
 
-		public Vector3 eulerAngles
-		{
-			get
-			{
-				double sinPitch = 2 * (w * x - y * z);
-				double pitch = Math.Asin(Math.Max(-1, Math.Min(1, sinPitch)));
-				double yaw = Math.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y));
-				double roll = Math.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z));
-				return new Vector3(Degrees(pitch), Degrees(yaw), Degrees(roll));
-			}
-		}
-
-		static float Degrees(double radians) { return (float)((radians * 180 / Math.PI + 360) % 360); }
-		public override string ToString() { return "(" + x + ", " + y + ", " + z + ", " + w + ")"; }
 	}
 
 	public struct Color
 	{
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public override string ToString() { return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")"; }
 	}
 
 	public struct Ray
