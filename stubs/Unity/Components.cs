@@ -33,7 +33,7 @@ namespace UnityEngine
 	/// <summary>Any clip name plays, each for one second, then the next queued one.</summary>
 	public class Animation : Behaviour
 	{
-		public const float ClipLength = 1;
+		const float ClipLength = 1;
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		List<string> queue = new List<string>();
 		public string clip;

@@ -44,8 +44,6 @@ namespace UnityEngine
 		internal bool prefab;
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
