@@ -12,7 +12,7 @@ namespace StatsServer
 {
 	public static class StatsApi
 	{
-		public const string Salt = "@SALT_PLACEHOLDER#!";
+		const string Salt = "@SALT_PLACEHOLDER#!";
 
 		// Starts listening on 127.0.0.1:port (0 = any free port) and serves in the background.
 		// Stopping the returned listener ends the accept loop.
@@ -27,7 +27,7 @@ namespace StatsServer
 		}
 
 		// Lowercase hex SHA-1 of STAT + salt + VALUE + USER + TOKEN (ASCII bytes).
-		public static string Hash(string stat, string value, string user, string token)
+		static string Hash(string stat, string value, string user, string token)
 		{
 			byte[] digest = SHA1.HashData(Encoding.ASCII.GetBytes(stat + Salt + value + user + token));
 			return Convert.ToHexString(digest).ToLowerInvariant();
