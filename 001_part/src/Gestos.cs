@@ -103,6 +103,7 @@ public class Gestos : MonoBehaviour {
 						{
 							manteniendo = true;
 							punto_entrada = new Vector2(mi_hit.point.x, mi_hit.point.y);
+							punto_salida = punto_entrada;
 						}
 						else
 						{
@@ -187,6 +188,7 @@ public class Gestos : MonoBehaviour {
 				}
 
 				manteniendo = false;
+				timeout_manteniendo = 0;
 			}
 
 		}
@@ -194,6 +196,7 @@ public class Gestos : MonoBehaviour {
 		{
 			timeout_manteniendo = 0;
 			manteniendo = false;
+			forzado = false;
 		}
 		
 		

@@ -28,7 +28,7 @@ public class MiniJuegos : MonoBehaviour {
 			string PARAM = stat + "|" + valor + "|" + user_id + "|" + user_token;
 			string HASH = CalculaSHA1(stat + "@SALT_PLACEHOLDER#!" + valor + user_id + user_token);
 
-			string URL = "http://www.stats-api.example/api/?g="+WWW.EscapeURL(APP_ID)+"&a="+ACTION+"&p="+WWW.EscapeURL(PARAM)+"&h="+HASH;
+			string URL = "https://www.stats-api.example/api/?g="+WWW.EscapeURL(APP_ID)+"&a="+ACTION+"&p="+WWW.EscapeURL(PARAM)+"&h="+HASH;
 
 			instancia.StartCoroutine("LlamadaAPI", URL);
 

@@ -336,14 +336,14 @@ public virtual  void getNumRnd()
 	numZ = UnityEngine.Random.Range(1, (int)(numZones-1));
 	for (int i = 0; i < arrPosRivalsX.length; i++)
 	{
-		// The duplicate check only re-rolls against the current index. A new pair can still match
-		// an earlier entry that was already checked.
+		// A re-rolled pair is checked again from the first entry.
 		while (RuntimeServices.EqualityOperator(arrPosRivalsX[i], numX) && RuntimeServices.EqualityOperator(arrPosRivalsZ[i], numZ))
 		{
 			UnityEngine.Debug.Log("rival repetit!");
 			
 			numX = UnityEngine.Random.Range(0, (int)numPunts);
 			numZ = UnityEngine.Random.Range(1, (int)(numZones-1));
+			i = 0;
 		}
 	}
 	
@@ -1005,8 +1005,7 @@ ultimoJugador = GameObject.Find((string)tempCast_25);
 	{
 		pilotaX = pilotaX+distEntPunts/2;
 		posDelante = (getPosZ((int)zonaActualInt)+( (distEntZones-metros)/2 )-1);
-		// These are rotation quaternion components, not Euler angles, with 35 added to y.
-		camVector3 = new Vector3(jugadorActiu.transform.rotation.x, jugadorActiu.transform.rotation.y+35 , jugadorActiu.transform.rotation.z);
+		camVector3 = new Vector3(jugadorActiu.transform.eulerAngles.x, jugadorActiu.transform.eulerAngles.y+35 , jugadorActiu.transform.eulerAngles.z);
 		camVector32 = new Vector3((float)(pilotaX-2), (float)(2), (float)(posDelante-distCam));
 		
 		pilVector3 = new Vector3((float)(pilotaX-right), (float)(0.13f), (float)(posDelante+distBola+left));
@@ -1016,7 +1015,7 @@ ultimoJugador = GameObject.Find((string)tempCast_25);
 	{
 		pilotaX = pilotaX-distEntPunts/2;
 		posDelante = (getPosZ((int)zonaActualInt)+( (distEntZones-metros)/2 )-1);
-		camVector3 = new Vector3(jugadorActiu.transform.rotation.x, jugadorActiu.transform.rotation.y-35 , jugadorActiu.transform.rotation.z);
+		camVector3 = new Vector3(jugadorActiu.transform.eulerAngles.x, jugadorActiu.transform.eulerAngles.y-35 , jugadorActiu.transform.eulerAngles.z);
 		camVector32 = new Vector3((float)(pilotaX+2), (float)(2), (float)(posDelante-distCam));
 		pilVector3 = new Vector3((float)(pilotaX+right), (float)(0.13f), (float)(posDelante+distBola+left));		
 	}

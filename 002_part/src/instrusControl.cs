@@ -156,11 +156,13 @@ public class instrusControl : MonoBehaviour
 		if (!(frameAra > 1))
 		{
 			frameAra = 1;
+			fletxaTotaSi();
 			fletxaDretaSi();
 		}
 		else if (!(frameAra < 8))
 		{
 			frameAra = 8;
+			fletxaTotaSi();
 			fletxaEsquerraSi();
 		}
 		else

@@ -416,6 +416,7 @@ public class jugadorControl : MonoBehaviour {
 		Nopaused = true;
 		fotogramaRodeta = (double)1;
 		counterFrames = (double)0;
+		timerActiu = false;
 	}
 
 	public virtual void setJuegoPasado()

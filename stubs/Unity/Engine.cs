@@ -134,6 +134,19 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>The rotation as Euler angles in degrees, in Unity's order (z, then x, then y).</summary>
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				Quaternion q = rotation;
+				double x = Math.Asin(Math.Max(-1, Math.Min(1, 2 * (q.w * q.x - q.y * q.z))));
+				double y = Math.Atan2(2 * (q.x * q.z + q.w * q.y), 1 - 2 * (q.x * q.x + q.y * q.y));
+				double z = Math.Atan2(2 * (q.x * q.y + q.w * q.z), 1 - 2 * (q.x * q.x + q.z * q.z));
+				return new Vector3((float)(x * 180 / Math.PI), (float)(y * 180 / Math.PI), (float)(z * 180 / Math.PI));
+			}
+		}
+
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 
 		public Transform FindChild(string name) { return children.Find(c => c.name == name); }

@@ -111,7 +111,7 @@ namespace UnityEngine
 		public static float timeScale { get; set; } = 1;
 	}
 
-	/// <summary>Sends a real HTTP GET (HttpClient honours the http_proxy setting) and holds the frame until the answer is in, so a run that ends right after a stat has still sent it.</summary>
+	/// <summary>Sends a real HTTP or HTTPS GET (HttpClient honours the http_proxy and https_proxy settings, and trusts the certificates in SSL_CERT_FILE) and holds the frame until the answer is in, so a run that ends right after a stat has still sent it.</summary>
 	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Example;
 using UnityEngine;
 using Xunit;
 
@@ -53,6 +54,32 @@ namespace Game.Tests
 				Assert.Equal(kind == "pase" ? "jugador" + dir : "jugadormig", Match.jugadorActiu.name);
 			else
 				Until(() => Scene == "Perdido", 8);
+		}
+
+		[Fact]
+		public void SwipesFireOnceOnReleaseWhateverCameBefore()
+		{
+			Begin();
+			ToMatch(0);
+			string[] fired() => Log.Split('\n').Where(l => l.StartsWith("touch_")).ToArray();
+			void drag(Vector3 step, int frames)
+			{
+				Vector3 at = new Vector3(320, 240, 0);
+				for (int i = 0; i < frames; i++, at += step)
+				{
+					Host.SetMouse(true, at);
+					Program.Frames(1);
+				}
+				Host.SetMouse(false, at);
+				Program.Frames(1);
+			}
+			Run("swipe left", "swipe left", "swipe left", "swipe left");
+			drag(new Vector3(0, -6, 0), 20);
+			Assert.Equal(new[] { "touch_izquierda", "touch_izquierda", "touch_izquierda", "touch_izquierda", "touch_abajo" }, fired());
+			drag(Vector3.zero, 40);
+			int held = fired().Length;
+			Run("swipe right");
+			Assert.Equal(new[] { "touch_derecha" }, fired().Skip(held));
 		}
 
 		[Theory]

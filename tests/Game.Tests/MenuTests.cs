@@ -152,6 +152,8 @@ namespace Game.Tests
 			Assert.NotEqual(ball, Obj("pelota_05").transform.position);
 			Run("click fletxa_esquerra");
 			Assert.Equal((7.0, "frame_07"), (pages.frameAra, shown()));
+			Run("click boleta_08", "click boleta_01", "click fletxa_dreta");
+			Assert.Equal((2.0, "frame_02"), (pages.frameAra, shown()));
 		}
 	}
 }

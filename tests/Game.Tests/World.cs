@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Runtime.InteropServices;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -37,10 +38,21 @@ namespace Game.Tests
 		}
 
 		// The stats stand-in lives for the whole run: the WWW stand-in's HttpClient keeps the proxy it first saw.
+		// Its certificate is trusted as the README's run trusts it, through SSL_CERT_FILE, set before the first TLS call.
 		static class Stats
 		{
 			public static readonly StringWriter Output = new StringWriter();
-			public static readonly int Port = ((IPEndPoint)StatsServer.StatsApi.Start(0, Output).LocalEndpoint).Port;
+			public static readonly int Port = Start();
+
+			static int Start()
+			{
+				int port = ((IPEndPoint)StatsServer.StatsApi.Start(0, Output).LocalEndpoint).Port;
+				setenv("SSL_CERT_FILE", Path.GetFullPath(StatsServer.StatsApi.CertificateFile), 1);
+				return port;
+			}
+
+			[DllImport("libc")]
+			static extern int setenv(string name, string value, int overwrite);
 		}
 
 		protected void Begin(int saved = -1)
