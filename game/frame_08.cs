@@ -132,14 +132,14 @@ public class frame_08 : MonoBehaviour
 			{
 				str = "ruleta_0";
 			}
-			sprite = ((tk2dSprite)(GameObject.Find(RuntimeServices.op_Addition(str, n)).GetComponent("tk2dSprite")));
+			sprite = ((tk2dSprite)(GameObject.Find(str + n).GetComponent("tk2dSprite")));
 			if (n < prop)
 			{
-				sprite.spriteId = sprite.GetSpriteIdByName(RuntimeServices.op_Addition(str, n));
+				sprite.spriteId = sprite.GetSpriteIdByName(str + n);
 			}
 			else
 			{
-				sprite.spriteId = sprite.GetSpriteIdByName(RuntimeServices.op_Addition(RuntimeServices.op_Addition(str, n), "_off"));
+				sprite.spriteId = sprite.GetSpriteIdByName(str + n + "_off");
 			}
 			n += 1;
 			
@@ -178,11 +178,11 @@ public class frame_08 : MonoBehaviour
 			if (fotogramaRodeta > 9)
 			{
 				// Frame names are zero-padded to five digits, e.g. 00005 and 00012.
-				str = RuntimeServices.op_Addition("000", fotogramaRodeta);
+				str = "000" + fotogramaRodeta;
 			}
 			else
 			{
-				str = RuntimeServices.op_Addition("0000", fotogramaRodeta);
+				str = "0000" + fotogramaRodeta;
 			}
 			if (fotogramaRodeta < 1)
 			{
@@ -190,14 +190,14 @@ public class frame_08 : MonoBehaviour
 			}
 			if (counterFrames >= fotFingirats)
 			{
-				Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(" CANVI counterFrames ", counterFrames), " stre "), str));
+				Debug.Log(" CANVI counterFrames " + counterFrames + " stre " + str);
 				animSprite = ((tk2dAnimatedSprite)(GameObject.Find("animSegons_ins").GetComponent("tk2dAnimatedSprite")));
 				animSprite.spriteId = animSprite.GetSpriteIdByName(str);
 				counterFrames = 0;
 				fotogramaRodeta += 1;
 			}
 			sprits = ((tk2dSprite)(GameObject.Find("numberTime_ins").GetComponent("tk2dSprite")));
-			sprits.spriteId = sprits.GetSpriteIdByName(RuntimeServices.op_Addition("segons_", temps));
+			sprits.spriteId = sprits.GetSpriteIdByName("segons_" + temps);
 			counterFrames += 1;
 		}
 	}

@@ -42,7 +42,7 @@ public class guiIngame : MonoBehaviour
 	
 	public virtual void guiGestor(string nom)
 	{
-		Debug.Log(RuntimeServices.op_Addition("noooom ", nom));
+		Debug.Log("noooom " + nom);
 		string accio = ((string)(nom));
 		if ((accio == "pausegui"))
 		{

@@ -73,7 +73,7 @@ public class instrusControl : MonoBehaviour
 		{
 			fletxaTotaSi();
 		}
-		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("nom ", nom), " frameAra "), frameAra));
+		Debug.Log("nom " + nom + " frameAra " + frameAra);
 		resetBolitas(frameAra);
 		resetFrames(frameAra);
 	}
@@ -135,7 +135,7 @@ public class instrusControl : MonoBehaviour
 			// The name is built as "frame_0" plus the number, e.g. 3 gives "frame_03". This
 			// depends on frameAra being a whole number from 1 to 8, because numbers of 10 or more
 			// would need a different prefix.
-			if (((UnityEngine.Object)gameObject.transform).name == RuntimeServices.op_Addition("frame_0", freim))
+			if (((UnityEngine.Object)gameObject.transform).name == "frame_0" + freim)
 			{
 				gameObject.active = true;
 				// Panel eight restarts whenever it is shown, by calling its Start again.
@@ -188,7 +188,7 @@ public class instrusControl : MonoBehaviour
 			UnityRuntimeServices.Update(enumerator, transform2);
 			// Only the dot whose name matches the panel, e.g. "boleta_05", is highlighted. Every
 			// other child is reset, so each child must carry ClickSimpleInstrus.
-			if (((UnityEngine.Object)gameObject.transform).name == RuntimeServices.op_Addition("boleta_0", freim))
+			if (((UnityEngine.Object)gameObject.transform).name == "boleta_0" + freim)
 			{
 				((ClickSimpleInstrus)gameObject.GetComponent(typeof(ClickSimpleInstrus))).changeGraficaTrue();
 			}

@@ -64,7 +64,7 @@ public class instrusControl_ingame : MonoBehaviour
 		// Arrow state is settled before the dots and panels are redrawn. Arrow clicks below 1 or
 		// above 8 are not clamped here.
 		ControlArrows();
-		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("nom ", nom), " frameAra "), frameAra));
+		Debug.Log("nom " + nom + " frameAra " + frameAra);
 		resetBolitas(frameAra);
 		resetFrames(frameAra);
 	}
@@ -97,7 +97,7 @@ public class instrusControl_ingame : MonoBehaviour
 		gameObject = GameObject.Find(nom);
 		double num = ((ClickSimpleInstrus)gameObject.GetComponent(typeof(ClickSimpleInstrus))).getNumber();
 		frameAra = num;
-		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("bolitasClick ", nom), " frameAra "), frameAra));
+		Debug.Log("bolitasClick " + nom + " frameAra " + frameAra);
 		ControlArrows();
 		// The dot highlights are not refreshed here; only gestioFletxas and resetInstrus call
 		// resetBolitas.
@@ -145,7 +145,7 @@ public class instrusControl_ingame : MonoBehaviour
 			UnityRuntimeServices.Update(enumerator, transform2);
 			// Matches a name such as "frame_04" built from the number. Exactly one child is active
 			// when freim is a whole number from 1 to 8.
-			if (((UnityEngine.Object)gameObject.transform).name == RuntimeServices.op_Addition("frame_0", freim))
+			if (((UnityEngine.Object)gameObject.transform).name == "frame_0" + freim)
 			{
 				gameObject.active = true;
 			}
@@ -173,7 +173,7 @@ public class instrusControl_ingame : MonoBehaviour
 			UnityRuntimeServices.Update(enumerator, transform2);
 			// Highlights the dot for the current panel and resets the others. Every child needs
 			// ClickSimpleInstrus.
-			if (((UnityEngine.Object)gameObject.transform).name == RuntimeServices.op_Addition("boleta_0", freim))
+			if (((UnityEngine.Object)gameObject.transform).name == "boleta_0" + freim)
 			{
 				((ClickSimpleInstrus)gameObject.GetComponent(typeof(ClickSimpleInstrus))).changeGraficaTrue();
 			}

@@ -105,7 +105,7 @@ public class jugadorControl : MonoBehaviour {
 		Nopaused = true;
 		pasado = false;
 		// Until buscarProper runs, the first rival is the one named "rival0".
-		rivalActual = GameObject.Find(RuntimeServices.op_Addition("rival", (object)0));
+		rivalActual = GameObject.Find("rival" + 0);
 		rivalsPassats = new Array();
 		portero = GameObject.Find("porter");
 		opcionsReset("vengo de START");
@@ -142,7 +142,7 @@ public class jugadorControl : MonoBehaviour {
 		iTween.MoveTo(obj, (System.Collections.Hashtable)args);
 		if (jugadorActivo)
 		{
-			Debug.Log((object)RuntimeServices.op_Addition("inicioZona  \tjugadorActivo ", (object)jugador.transform.name));
+			Debug.Log((object)"inicioZona  \tjugadorActivo " + jugador.transform.name);
 			hihaRival = buscarProper();
 			// On the last zone the ball is not moved from here.
 			if (numZona != totalZones - 1)
@@ -270,7 +270,7 @@ public class jugadorControl : MonoBehaviour {
 					{
 						((ingameControl)controller.GetComponent(typeof(ingameControl))).sumaPlayerActiuSiNoRival();
 					}
-					Debug.Log((object)RuntimeServices.op_Addition("rivalEscollit ", (object)rivalEscollit));
+					Debug.Log((object)"rivalEscollit " + rivalEscollit);
 					((ingameControl)controller.GetComponent(typeof(ingameControl))).setRivalActual(rivalEscollit);
 					rivalComprovat = true;
 				}

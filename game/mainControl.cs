@@ -48,7 +48,7 @@ public class mainControl : MonoBehaviour
 		for (double t = 0; t < cosesPerLaEscena.Length; t+= 1)
 		{
 			arrObjsNoBorrar.Push(cosesPerLaEscena[(int) t].name);
-			Debug.Log(RuntimeServices.op_Addition("objectes no borrar ", cosesPerLaEscena[(int) t].name));
+			Debug.Log("objectes no borrar " + cosesPerLaEscena[(int) t].name);
 		}
 
 		
@@ -180,7 +180,7 @@ public class mainControl : MonoBehaviour
 				
 				yield break;
 			case "atras": 
-				Debug.Log(RuntimeServices.op_Addition("ATRAAAS ", PantallaActual));
+				Debug.Log("ATRAAAS " + PantallaActual);
 				// These checks run in sequence, so the back button moves as follows: 4 goes to 3
 				// and then to 2, 3 goes to 2, 2 goes to 0, 1 goes to 0. Screen 0 stays at 0.
 				if (PantallaActual == 4)
@@ -232,7 +232,7 @@ public class mainControl : MonoBehaviour
 		foreach (Transform cos in cosos.transform)
 		{
 			i+= 1;
-			Debug.Log(RuntimeServices.op_Addition("VOLUMS DAUDIO ", arrVolumes[(int) i]));
+			Debug.Log("VOLUMS DAUDIO " + arrVolumes[(int) i]);
 			((AudioSource) ((Component) cos.gameObject.transform).GetComponent(typeof(AudioSource))).volume = (float) RuntimeServices.UnboxSingle(arrVolumes[(int) i]);
 		}
 	}
@@ -297,10 +297,10 @@ public class mainControl : MonoBehaviour
 	
 	public virtual void MusicGestioIn()
 	{
-		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("MusicGestio ingam ", ingameBool), " silenciado "), silenciado));
+		Debug.Log("MusicGestio ingam " + ingameBool + " silenciado " + silenciado);
 		if (MusicState)
 		{
-			Debug.Log(RuntimeServices.op_Addition("DESACTIVA MUSIC ", ((UnityEngine.Object) audioIn.transform).name));
+			Debug.Log("DESACTIVA MUSIC " + ((UnityEngine.Object) audioIn.transform).name);
 			((SoundGestor) audioOut.GetComponent(typeof(SoundGestor))).VolumNo();
 			((SoundGestor) audioIn.GetComponent(typeof(SoundGestor))).VolumNo();
 			MusicState = false;
@@ -309,7 +309,7 @@ public class mainControl : MonoBehaviour
 		{
 			((SoundGestor) audioOut.GetComponent(typeof(SoundGestor))).VolumNo();
 			((SoundGestor) audioIn.GetComponent(typeof(SoundGestor))).VolumSi();
-			Debug.Log(RuntimeServices.op_Addition("ACTIVA INGAME ingam ", ((UnityEngine.Object) audioIn.transform).name));
+			Debug.Log("ACTIVA INGAME ingam " + ((UnityEngine.Object) audioIn.transform).name);
 			MusicState = true;
 		}
 	}
@@ -401,7 +401,7 @@ public class mainControl : MonoBehaviour
 		if (PlayerPrefs.HasKey("PantallesPasades"))
 		{
 			partitsPassats = PlayerPrefs.GetInt("PantallesPasades");
-			Debug.Log(RuntimeServices.op_Addition("HI ha cookie ", partitsPassats));
+			Debug.Log("HI ha cookie " + partitsPassats);
 		}
 		else
 		{
@@ -420,7 +420,7 @@ public class mainControl : MonoBehaviour
 				arrJugabale[i] = true;
 			}
 		}
-		Debug.Log(RuntimeServices.op_Addition("getCookieJugable Pantalles ", partitsPassats));
+		Debug.Log("getCookieJugable Pantalles " + partitsPassats);
 	}
 	
 	
@@ -455,7 +455,7 @@ public class mainControl : MonoBehaviour
 				// getPartidaActual.
 				PartidaActual+= 1;
 				setPartidaActual(PartidaActual);
-				Debug.Log(RuntimeServices.op_Addition("JOOOEOIREOIROEA continuarFin ", PartidaActual));
+				Debug.Log("JOOOEOIREOIROEA continuarFin " + PartidaActual);
 				Application.LoadLevelAdditiveAsync("Ingame");
 				break;
 			case "repetir": 
@@ -525,7 +525,7 @@ public class mainControl : MonoBehaviour
 	
 	public virtual double getTotalPantalles()
 	{
-		Debug.Log(RuntimeServices.op_Addition("totalPantalles ", totalPantalles));
+		Debug.Log("totalPantalles " + totalPantalles);
 		return totalPantalles;
 	}
 	

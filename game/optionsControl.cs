@@ -288,14 +288,14 @@ public class optionsControl : MonoBehaviour
 						{
 							prefix = "ruleta_0";
 						}
-						sprite = (tk2dSprite) GameObject.Find(RuntimeServices.op_Addition(prefix, index)).GetComponent("tk2dSprite");
+						sprite = (tk2dSprite) GameObject.Find(prefix + index).GetComponent("tk2dSprite");
 						if (index < nivell)
 						{
-							sprite.spriteId = sprite.GetSpriteIdByName(RuntimeServices.op_Addition(prefix, index));
+							sprite.spriteId = sprite.GetSpriteIdByName(prefix + index);
 						}
 						else
 						{
-							sprite.spriteId = sprite.GetSpriteIdByName(RuntimeServices.op_Addition(RuntimeServices.op_Addition(prefix, index), "_off"));
+							sprite.spriteId = sprite.GetSpriteIdByName(prefix + index + "_off");
 						}
 						index += 1.0f;
 					}
@@ -520,12 +520,12 @@ public class optionsControl : MonoBehaviour
 				{
 					// The receiver itself matches here. Only some other player triggers the lost
 					// pass below.
-					if (child.gameObject.name == RuntimeServices.op_Addition("jugador", direccioClicada))
+					if (child.gameObject.name == "jugador" + direccioClicada)
 					{
 					}
 					else if (child.gameObject.name != "jugadormig")
 					{
-						Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("NO HI HA JUGADOR  child ", child.gameObject.name), "!= jugador "), direccioClicada));
+						Debug.Log("NO HI HA JUGADOR  child " + child.gameObject.name + "!= jugador " + direccioClicada);
 						GameObject rival = GameObject.Find(rivalActiu);
 						string str = null;
 						// Positive is toward "dreta". It is negated for a pass to the left, which
@@ -695,7 +695,7 @@ public class optionsControl : MonoBehaviour
 						{
 							Debug.Log("mig to esquerre");
 							afegicio = -distPunts;
-							Debug.Log(RuntimeServices.op_Addition("FUCK ", afegicio));
+							Debug.Log("FUCK " + afegicio);
 							stringAnim = "Intercepcio_pase_dreta";
 						}
 						else if (puntDesti == 2)
@@ -799,13 +799,13 @@ public class optionsControl : MonoBehaviour
 		resetOps();
 		controllerObj.GetComponent<ingameControl>().resetPlayers();
 		// Logs the action as "action_direction", for example "pase_dreta".
-		accionsFetes.Push(RuntimeServices.op_Addition(RuntimeServices.op_Addition(nomClicat, "_"), direccioClicada));
+		accionsFetes.Push(nomClicat + "_" + direccioClicada);
 		GameObject obj = null;
 		if (nomClicat == "pase")
 		{
 			((AudioSource) GameObject.Find("emocio").GetComponent(typeof(AudioSource))).Play();
 			// Relies on player objects named "jugador" + direction, for example "jugadordreta".
-			obj = GameObject.Find(RuntimeServices.op_Addition("jugador", direccioClicada));
+			obj = GameObject.Find("jugador" + direccioClicada);
 			string posicio = onEstem;
 			if (posicio == "mig")
 			{
@@ -860,7 +860,7 @@ public class optionsControl : MonoBehaviour
 			yield return new WaitForSeconds((float) tempsNum);
 			((AudioSource) GameObject.Find("woo").GetComponent(typeof(AudioSource))).Play();
 			((rivalControl) GameObject.Find(rivalActiu).GetComponent(typeof(rivalControl))).accioRival();
-			player.animation.CrossFade(RuntimeServices.op_Addition("Dribling_", direccioClicada));
+			player.animation.CrossFade("Dribling_" + direccioClicada);
 			player.animation.PlayQueued("Correr_sprint");
 		}
 	}
@@ -891,14 +891,14 @@ public class optionsControl : MonoBehaviour
 	/// </summary>
 	public virtual bool comprovemEleccio(string accio, string direccio)
 	{
-		Debug.Log(RuntimeServices.op_Addition("rivalActiu ", rivalActiu));
+		Debug.Log("rivalActiu " + rivalActiu);
 		if (rivalActiu == "noRival")
 		{
 			return true;
 		}
 		GameObject rival = GameObject.Find(rivalActiu);
 		string accioRivalStr = rival.GetComponent<rivalControl>().getAction();
-		string decisioPlayer = RuntimeServices.op_Addition(accio, direccio);
+		string decisioPlayer = accio + direccio;
 		bool resultat = default(bool);
 		// Against "regatemig" only "regatemig", "pasedreta" and "paseesquerra" get past. Any other
 		// choice sets segada, which leads to the tackle in DuesTeclesPicades.
@@ -1056,7 +1056,7 @@ public class optionsControl : MonoBehaviour
 		pilotaObj.transform.parent = null;
 		Vector3 posAnar = porter.transform.position;
 		string decisioPorter = ((rivalControl)porter.GetComponent(typeof(rivalControl))).getAction();
-		Debug.Log(RuntimeServices.op_Addition("decisioPorter ", decisioPorter));
+		Debug.Log("decisioPorter " + decisioPorter);
 		if (potencia < (potenciaMax / 4))
 		{
 			Debug.Log("ATURA PORTER XUT FLUIX");
@@ -1142,8 +1142,8 @@ public class optionsControl : MonoBehaviour
 		// The upper bound is exclusive, so 430 falls into the over-the-bar band.
 		if (potencia >= (potenciaMax / 4) && potencia < (potenciaMax - 70))
 		{
-			string str = RuntimeServices.op_Addition(nomClicat, direccioClicada);
-			Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TIR A PORTERIA decisioPorter ", decisioPorter), " decisioPlayer "), str));
+			string str = nomClicat + direccioClicada;
+			Debug.Log("TIR A PORTERIA decisioPorter " + decisioPorter + " decisioPlayer " + str);
 			// The keeper's decision is matched as "xutar" + direction, for example "xutardreta".
 			if (decisioPorter == str)
 			{
@@ -1225,7 +1225,7 @@ public class optionsControl : MonoBehaviour
 				}
 				yield break;
 			}
-			Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("GGOOOL estavem a l' ", onEstem), " i hem xutat a la "), direccioClicada));
+			Debug.Log("GGOOOL estavem a l' " + onEstem + " i hem xutat a la " + direccioClicada);
 			// The int overload returns 0 or 1. A low shot uses it to pick 1 unit left or right of
 			// the keeper.
 			double num = UnityEngine.Random.Range(0, 2);
@@ -1374,7 +1374,7 @@ public class optionsControl : MonoBehaviour
 		}
 		if (potencia >= (potenciaMax - 70) && potencia <= potenciaMax)
 		{
-			Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("FORAAAAAAAA estavem a l' ", onEstem), " i hem xutat a la "), direccioClicada));
+			Debug.Log("FORAAAAAAAA estavem a l' " + onEstem + " i hem xutat a la " + direccioClicada);
 			string direccio = direccioClicada;
 			if (direccio == "esquerra")
 			{
@@ -1551,11 +1551,11 @@ public class optionsControl : MonoBehaviour
 			// Frame names are zero-padded to five digits: 5 gives "00005" and 12 gives "00012".
 			if (fotogramaRodeta > 9)
 			{
-				str = RuntimeServices.op_Addition("000", fotogramaRodeta);
+				str = "000" + fotogramaRodeta;
 			}
 			else
 			{
-				str = RuntimeServices.op_Addition("0000", fotogramaRodeta);
+				str = "0000" + fotogramaRodeta;
 			}
 			// The dial advances one frame every canviCadaXframe + 1 frames, because the counter is
 			// checked before it is incremented.
@@ -1567,7 +1567,7 @@ public class optionsControl : MonoBehaviour
 				fotogramaRodeta += 1;
 			}
 			sprits = (tk2dSprite) GameObject.Find("numberTime").GetComponent("tk2dSprite");
-			sprits.spriteId = sprits.GetSpriteIdByName(RuntimeServices.op_Addition("segons_", segondets));
+			sprits.spriteId = sprits.GetSpriteIdByName("segons_" + segondets);
 			counterFrames += 1;
 		}
 	}

@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Globalization;
 
 namespace Boo.Lang
 {
@@ -13,21 +12,6 @@ namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
 	{
-		/// <summary>A string plus any value; whole numbers print without decimals ("frame_0" + 3.0 is "frame_03").</summary>
-		public static string op_Addition(object left, object right) { return Text(left) + Text(right); }
-
-		static string Text(object value)
-		{
-			if (value is double || value is float)
-			{
-				double d = Convert.ToDouble(value, CultureInfo.InvariantCulture);
-				if (d == Math.Floor(d) && Math.Abs(d) < 1e15)
-					return ((long)d).ToString(CultureInfo.InvariantCulture);
-				return ((IFormattable)value).ToString(null, CultureInfo.InvariantCulture);
-			}
-			return value == null ? "" : value.ToString();
-		}
-
 		static bool IsNumber(object o)
 		{
 			return o is int || o is long || o is float || o is double || o is short || o is byte || o is decimal;
