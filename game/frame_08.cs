@@ -68,7 +68,7 @@ public class frame_08 : MonoBehaviour
 		xutadaFeta = false;
 		xutant = false;
 		// The dial and power bar run only while moving is true, for segonsActing seconds.
-		yield return new WaitForSeconds(((float)(segonsActing)));
+		yield return new WaitForSeconds((float)segonsActing);
 		moving = false;
 		xutant = true;
 	}
@@ -90,13 +90,12 @@ public class frame_08 : MonoBehaviour
 				{
 					jugador_xutar.animation.CrossFade("Xut_dreta_centrat");
 					xutadaFeta = true;
-					GameObject pilota = piloteta;
 					Hash args = new Hash();
-					((Hashtable)(args)).Add("position", new Vector3(1480, 400, -702));
-					((Hashtable)(args)).Add("time", 0.5f);
-					((Hashtable)(args)).Add("easetype", "linear");
-					((Hashtable)(args)).Add("delay", 0.3f);
-					iTween.MoveTo(pilota, ((Hashtable)(args)));
+					args.Add("position", new Vector3(1480, 400, -702));
+					args.Add("time", 0.5f);
+					args.Add("easetype", "linear");
+					args.Add("delay", 0.3f);
+					iTween.MoveTo(piloteta, args);
 				}
 				// Once the kick animation ends, the ball is put back and the whole cycle restarts.
 				if (!jugador_xutar.animation.isPlaying)
@@ -114,15 +113,11 @@ public class frame_08 : MonoBehaviour
 	{
 		potencia -= coefPotencia;
 		// Number of lit segments out of ten: potencia 350 of 500 gives floor(7) = 7.
-		double prop = ((double)(Mathf.Floor(((float)((potencia * 10 / potenciaMax))))));
+		double prop = Mathf.Floor((float)(potencia * 10 / potenciaMax));
 		string str = null;
 		tk2dSprite sprite = null;
-		double n;
-		Transform item;
-		n = default(double);
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(potencia_ins.transform);
-		while (enumerator.MoveNext()) {
-			item = ((Transform)enumerator.Current);
+		double n = 0;
+		foreach (Transform item in potencia_ins.transform) {
 			// Children 0..9 use the zero-padded name, e.g. ruleta_03; from 10 no pad is added.
 			if (n > 9)
 			{
@@ -132,7 +127,7 @@ public class frame_08 : MonoBehaviour
 			{
 				str = "ruleta_0";
 			}
-			sprite = ((tk2dSprite)(GameObject.Find(str + n).GetComponent("tk2dSprite")));
+			sprite = (tk2dSprite)GameObject.Find(str + n).GetComponent("tk2dSprite");
 			if (n < prop)
 			{
 				sprite.spriteId = sprite.GetSpriteIdByName(str + n);
@@ -165,10 +160,10 @@ public class frame_08 : MonoBehaviour
 	{
 		contaFrames += 1;
 		// Whole seconds left, rounded up: with 240 frames and contaFrames 61, floor(179/60)+1 = 3.
-		double temps = ((double)(Mathf.Floor(((float)(((tempsQfalta - contaFrames) / 60))))) + 1);
+		double temps = Mathf.Floor((float)((tempsQfalta - contaFrames) / 60)) + 1;
 		string str = null;
 		// Frames each dial image stays up so 17 images span the countdown: floor(240/17) = 14.
-		double fotFingirats = ((double)(Mathf.Floor(((float)((tempsQfalta / 17))))));
+		double fotFingirats = Mathf.Floor((float)(tempsQfalta / 17));
 		if (fotogramaRodeta > 17)
 		{
 			resetrodeta();
@@ -191,12 +186,12 @@ public class frame_08 : MonoBehaviour
 			if (counterFrames >= fotFingirats)
 			{
 				Debug.Log(" CANVI counterFrames " + counterFrames + " stre " + str);
-				animSprite = ((tk2dAnimatedSprite)(GameObject.Find("animSegons_ins").GetComponent("tk2dAnimatedSprite")));
+				animSprite = (tk2dAnimatedSprite)GameObject.Find("animSegons_ins").GetComponent("tk2dAnimatedSprite");
 				animSprite.spriteId = animSprite.GetSpriteIdByName(str);
 				counterFrames = 0;
 				fotogramaRodeta += 1;
 			}
-			sprits = ((tk2dSprite)(GameObject.Find("numberTime_ins").GetComponent("tk2dSprite")));
+			sprits = (tk2dSprite)GameObject.Find("numberTime_ins").GetComponent("tk2dSprite");
 			sprits.spriteId = sprits.GetSpriteIdByName("segons_" + temps);
 			counterFrames += 1;
 		}

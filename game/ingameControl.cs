@@ -153,9 +153,7 @@ if ( RuntimeServices.EqualityOperator(texturaPlayers,ArrayTextures[(int)num] )  
 }
 else
 {
-	object tempCast_0 = ArrayTextures[(int)num];
-	if (!(tempCast_0 is Texture)) tempCast_0 = RuntimeServices.Coerce(tempCast_0, typeof(Texture));
-	texturaRivals = (Texture) tempCast_0;
+	texturaRivals = (Texture)ArrayTextures[(int)num];
 }
 }
 
@@ -942,9 +940,7 @@ UnityEngine.Debug.Log("pilotaMove  TOPORTER numZones "+numZones);
 }
 else
 {
-object tempCast_23 = jugadorsPortats[(int)countX];
-if (!(tempCast_23 is string)) tempCast_23 = RuntimeServices.Coerce(tempCast_23, typeof(string));
-ultimoJugador = GameObject.Find((string)tempCast_23);
+ultimoJugador = GameObject.Find((string)jugadorsPortats[(int)countX]);
 metros = ((jugadorControl)ultimoJugador.GetComponent(typeof(jugadorControl))).getMetresAcumulats();
 zonaActualInt = zonaActual;
 posDelante = (getPosZ((int)zonaActualInt)+(distEntZones-metros)/2);
@@ -985,9 +981,7 @@ ultimoJugador = GameObject.Find("jugadormig");
 }
 else
 {
-object tempCast_25 = jugadorsPortats[(int)countX];
-if (!(tempCast_25 is string)) tempCast_25 = RuntimeServices.Coerce(tempCast_25, typeof(string));
-ultimoJugador = GameObject.Find((string)tempCast_25);
+ultimoJugador = GameObject.Find((string)jugadorsPortats[(int)countX]);
 }
 	double pilotaX = jugadorActiu.transform.position.x;
 	double metros = ((jugadorControl)ultimoJugador.GetComponent(typeof(jugadorControl))).getMetresAcumulats();

@@ -49,10 +49,8 @@ public class instrusControl : MonoBehaviour
 		// becomes the current panel. That object must exist and must carry ClickSimpleInstrus.
 		if (nom != "fletxa_esquerra" && nom != "fletxa_dreta")
 		{
-			GameObject gameObject = null;
-			gameObject = GameObject.Find(nom);
-			double num = ((ClickSimpleInstrus)gameObject.GetComponent(typeof(ClickSimpleInstrus))).getNumber();
-			frameAra = num;
+			GameObject boleta = GameObject.Find(nom);
+			frameAra = ((ClickSimpleInstrus)boleta.GetComponent(typeof(ClickSimpleInstrus))).getNumber();
 		}
 		// Clamps to the range 1..8, so extra left clicks on panel 1 or right clicks on panel 8
 		// stay put. Each branch first turns both arrows on and then hides the one that cannot
@@ -80,10 +78,8 @@ public class instrusControl : MonoBehaviour
 
 	public virtual void bolitasClick(string nom)
 	{
-		GameObject gameObject = null;
-		gameObject = GameObject.Find(nom);
-		double num = ((ClickSimpleInstrus)gameObject.GetComponent(typeof(ClickSimpleInstrus))).getNumber();
-		frameAra = num;
+		GameObject boleta = GameObject.Find(nom);
+		frameAra = ((ClickSimpleInstrus)boleta.GetComponent(typeof(ClickSimpleInstrus))).getNumber();
 		// ControlArrows clamps frameAra before resetFrames uses it, so a dot number outside 1..8
 		// still shows a valid panel. Unlike gestioFletxas, this path leaves the dot highlights
 		// alone.
@@ -119,34 +115,24 @@ public class instrusControl : MonoBehaviour
 
 	public virtual void resetFrames(double freim)
 	{
-		Transform transform = frames_cont.transform;
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(transform);
-		while (enumerator.MoveNext())
+		foreach (Transform child in frames_cont.transform)
 		{
-			object obj = enumerator.Current;
-			if (!(obj is Transform))
-			{
-				obj = RuntimeServices.Coerce(obj, typeof(Transform));
-			}
-			Transform transform2 = (Transform)obj;
-			GameObject gameObject = null;
-			gameObject = ((Component)transform2).gameObject;
-			UnityRuntimeServices.Update(enumerator, transform2);
+			GameObject frame = child.gameObject;
 			// The name is built as "frame_0" plus the number, e.g. 3 gives "frame_03". This
 			// depends on frameAra being a whole number from 1 to 8, because numbers of 10 or more
 			// would need a different prefix.
-			if (((UnityEngine.Object)gameObject.transform).name == "frame_0" + freim)
+			if (frame.transform.name == "frame_0" + freim)
 			{
-				gameObject.active = true;
+				frame.active = true;
 				// Panel eight restarts whenever it is shown, by calling its Start again.
-				if (((UnityEngine.Object)gameObject.transform).name == "frame_08")
+				if (frame.transform.name == "frame_08")
 				{
-					((frame_08)gameObject.GetComponent(typeof(frame_08))).Start();
+					((frame_08)frame.GetComponent(typeof(frame_08))).Start();
 				}
 			}
 			else
 			{
-				gameObject.active = false;
+				frame.active = false;
 			}
 		}
 	}
@@ -173,28 +159,18 @@ public class instrusControl : MonoBehaviour
 
 	public virtual void resetBolitas(double freim)
 	{
-		Transform transform = boletes_cont.transform;
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(transform);
-		while (enumerator.MoveNext())
+		foreach (Transform child in boletes_cont.transform)
 		{
-			object obj = enumerator.Current;
-			if (!(obj is Transform))
-			{
-				obj = RuntimeServices.Coerce(obj, typeof(Transform));
-			}
-			Transform transform2 = (Transform)obj;
-			GameObject gameObject = null;
-			gameObject = ((Component)transform2).gameObject;
-			UnityRuntimeServices.Update(enumerator, transform2);
+			GameObject boleta = child.gameObject;
 			// Only the dot whose name matches the panel, e.g. "boleta_05", is highlighted. Every
 			// other child is reset, so each child must carry ClickSimpleInstrus.
-			if (((UnityEngine.Object)gameObject.transform).name == "boleta_0" + freim)
+			if (boleta.transform.name == "boleta_0" + freim)
 			{
-				((ClickSimpleInstrus)gameObject.GetComponent(typeof(ClickSimpleInstrus))).changeGraficaTrue();
+				((ClickSimpleInstrus)boleta.GetComponent(typeof(ClickSimpleInstrus))).changeGraficaTrue();
 			}
 			else
 			{
-				((ClickSimpleInstrus)gameObject.GetComponent(typeof(ClickSimpleInstrus))).resetClick();
+				((ClickSimpleInstrus)boleta.GetComponent(typeof(ClickSimpleInstrus))).resetClick();
 			}
 		}
 	}

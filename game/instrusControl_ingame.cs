@@ -56,10 +56,8 @@ public class instrusControl_ingame : MonoBehaviour
 		}
 		if (nom != "fletxa_esquerra" && nom != "fletxa_dreta")
 		{
-			GameObject gameObject = null;
-			gameObject = GameObject.Find(nom);
-			double num = ((ClickSimpleInstrus)gameObject.GetComponent(typeof(ClickSimpleInstrus))).getNumber();
-			frameAra = num;
+			GameObject boleta = GameObject.Find(nom);
+			frameAra = ((ClickSimpleInstrus)boleta.GetComponent(typeof(ClickSimpleInstrus))).getNumber();
 		}
 		// Arrow state is settled before the dots and panels are redrawn. Arrow clicks below 1 or
 		// above 8 are not clamped here.
@@ -93,10 +91,8 @@ public class instrusControl_ingame : MonoBehaviour
 
 	public virtual void bolitasClick(string nom)
 	{
-		GameObject gameObject = null;
-		gameObject = GameObject.Find(nom);
-		double num = ((ClickSimpleInstrus)gameObject.GetComponent(typeof(ClickSimpleInstrus))).getNumber();
-		frameAra = num;
+		GameObject boleta = GameObject.Find(nom);
+		frameAra = ((ClickSimpleInstrus)boleta.GetComponent(typeof(ClickSimpleInstrus))).getNumber();
 		Debug.Log("bolitasClick " + nom + " frameAra " + frameAra);
 		ControlArrows();
 		// The dot highlights are not refreshed here; only gestioFletxas and resetInstrus call
@@ -130,56 +126,36 @@ public class instrusControl_ingame : MonoBehaviour
 
 	public virtual void resetFrames(double freim)
 	{
-		Transform transform = frames_cont.transform;
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(transform);
-		while (enumerator.MoveNext())
+		foreach (Transform child in frames_cont.transform)
 		{
-			object obj = enumerator.Current;
-			if (!(obj is Transform))
-			{
-				obj = RuntimeServices.Coerce(obj, typeof(Transform));
-			}
-			Transform transform2 = (Transform)obj;
-			GameObject gameObject = null;
-			gameObject = ((Component)transform2).gameObject;
-			UnityRuntimeServices.Update(enumerator, transform2);
+			GameObject frame = child.gameObject;
 			// Matches a name such as "frame_04" built from the number. Exactly one child is active
 			// when freim is a whole number from 1 to 8.
-			if (((UnityEngine.Object)gameObject.transform).name == "frame_0" + freim)
+			if (frame.transform.name == "frame_0" + freim)
 			{
-				gameObject.active = true;
+				frame.active = true;
 			}
 			else
 			{
-				gameObject.active = false;
+				frame.active = false;
 			}
 		}
 	}
 
 	public virtual void resetBolitas(double freim)
 	{
-		Transform transform = boletes_cont.transform;
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(transform);
-		while (enumerator.MoveNext())
+		foreach (Transform child in boletes_cont.transform)
 		{
-			object obj = enumerator.Current;
-			if (!(obj is Transform))
-			{
-				obj = RuntimeServices.Coerce(obj, typeof(Transform));
-			}
-			Transform transform2 = (Transform)obj;
-			GameObject gameObject = null;
-			gameObject = ((Component)transform2).gameObject;
-			UnityRuntimeServices.Update(enumerator, transform2);
+			GameObject boleta = child.gameObject;
 			// Highlights the dot for the current panel and resets the others. Every child needs
 			// ClickSimpleInstrus.
-			if (((UnityEngine.Object)gameObject.transform).name == "boleta_0" + freim)
+			if (boleta.transform.name == "boleta_0" + freim)
 			{
-				((ClickSimpleInstrus)gameObject.GetComponent(typeof(ClickSimpleInstrus))).changeGraficaTrue();
+				((ClickSimpleInstrus)boleta.GetComponent(typeof(ClickSimpleInstrus))).changeGraficaTrue();
 			}
 			else
 			{
-				((ClickSimpleInstrus)gameObject.GetComponent(typeof(ClickSimpleInstrus))).resetClick();
+				((ClickSimpleInstrus)boleta.GetComponent(typeof(ClickSimpleInstrus))).resetClick();
 			}
 		}
 	}

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityScript/Boo runtime: Boo.Lang.Hash, Boo.Lang.Runtime.RuntimeServices, UnityScript.Lang.Array and UnityRuntimeServices.
+// Stand-in for Unity's UnityScript/Boo runtime: Boo.Lang.Hash, Boo.Lang.Runtime.RuntimeServices and UnityScript.Lang.Array.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -29,11 +29,6 @@ namespace Boo.Lang.Runtime
 		public static double UnboxDouble(object value) { return Convert.ToDouble(value); }
 		public static float UnboxSingle(object value) { return Convert.ToSingle(value); }
 		public static int UnboxInt32(object value) { return Convert.ToInt32(value); }
-
-		public static object Coerce(object value, Type toType)
-		{
-			return value == null || toType.IsInstanceOfType(value) ? value : Convert.ChangeType(value, toType);
-		}
 	}
 }
 
@@ -64,11 +59,5 @@ namespace UnityScript.Lang
 		public void push(object value) { items.Add(value); }
 
 		public override string ToString() { return string.Join(",", items); }
-	}
-
-	public static class UnityRuntimeServices
-	{
-		public static IEnumerator GetEnumerator(object enumerable) { return ((IEnumerable)enumerable).GetEnumerator(); }
-		public static void Update(IEnumerator enumerator, object current) { }
 	}
 }
