@@ -94,18 +94,18 @@ public class jugadorControl : MonoBehaviour {
 	
 	public virtual void Start()
 	{
-		jugador = ((Component)this).gameObject;
+		jugador = gameObject;
 		rivalsObj = GameObject.Find("Rivals");
 		controller = GameObject.Find("Controller");
 		optionsObj = GameObject.Find("Opcions");
 		posJugador = jugador.transform.position;
 		// Thresholds in world units: options appear inside 11, and the rival reacts inside 4.
-		distanciaRadi = (double)11f;
-		distanciaGreu = (double)4f;
+		distanciaRadi = 11;
+		distanciaGreu = 4;
 		Nopaused = true;
 		pasado = false;
 		// Until buscarProper runs, the first rival is the one named "rival0".
-		rivalActual = GameObject.Find("rival" + 0);
+		rivalActual = GameObject.Find("rival0");
 		rivalsPassats = new Array();
 		portero = GameObject.Find("porter");
 		opcionsReset("vengo de START");
@@ -113,36 +113,34 @@ public class jugadorControl : MonoBehaviour {
 
 	public virtual void inicioZona(int temps, int numZona)
 	{
-		tempsZones = (double)temps;
-		jugador = ((Component)this).gameObject;
+		tempsZones = temps;
+		jugador = gameObject;
 		// posZ is floored, and the tween stops one unit short of it (posZ - 1).
-		posZ = (double)Mathf.Floor((float)((ingameControl)controller.GetComponent(typeof(ingameControl))).getPosZ(numZona));
+		posZ = Mathf.Floor(((ingameControl)controller.GetComponent(typeof(ingameControl))).getPosZ(numZona));
 		jugador.animation.CrossFade("Correr_sprint");
-		double num = ((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).getTimeDelay();
-		double num2 = ((ingameControl)controller.GetComponent(typeof(ingameControl))).getnumZones();
+		double delay = ((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).getTimeDelay();
 		Array rivalesDriblados = ((ingameControl)controller.GetComponent(typeof(ingameControl))).getRivalesDriblados();
 		// When at least two rivals have been dribbled and the last entry is "noRival", the run
 		// starts with no options delay.
-		if (rivalesDriblados.length >= 2 && RuntimeServices.EqualityOperator(rivalesDriblados[rivalesDriblados.length - 1], (object)"noRival"))
+		if (rivalesDriblados.length >= 2 && RuntimeServices.EqualityOperator(rivalesDriblados[rivalesDriblados.length - 1], "noRival"))
 		{
-			Debug.Log((object)" PUTAAAAAAA ");
+			Debug.Log(" PUTAAAAAAA ");
 			temps = (int)((float)temps + 0.95f);
-			num = (double)0;
+			delay = 0;
 		}
-		GameObject obj = jugador;
 		Hash args = new Hash();
-		((System.Collections.Hashtable)args).Add((object)"z", (object)(posZ - 1.0));
-		((System.Collections.Hashtable)args).Add((object)"time", (object)temps);
-		((System.Collections.Hashtable)args).Add((object)"onupdate", (object)"updateMoves");
-		((System.Collections.Hashtable)args).Add((object)"onupdatetarget", (object)((Component)this).gameObject);
-		((System.Collections.Hashtable)args).Add((object)"oncomplete", (object)"finMovement");
-		((System.Collections.Hashtable)args).Add((object)"oncompletetarget", (object)((Component)this).gameObject);
-		((System.Collections.Hashtable)args).Add((object)"easetype", (object)"linear");
-		((System.Collections.Hashtable)args).Add((object)"delay", (object)num);
-		iTween.MoveTo(obj, (System.Collections.Hashtable)args);
+		args.Add("z", posZ - 1.0);
+		args.Add("time", temps);
+		args.Add("onupdate", "updateMoves");
+		args.Add("onupdatetarget", gameObject);
+		args.Add("oncomplete", "finMovement");
+		args.Add("oncompletetarget", gameObject);
+		args.Add("easetype", "linear");
+		args.Add("delay", delay);
+		iTween.MoveTo(jugador, args);
 		if (jugadorActivo)
 		{
-			Debug.Log((object)"inicioZona  \tjugadorActivo " + jugador.transform.name);
+			Debug.Log("inicioZona  \tjugadorActivo " + jugador.transform.name);
 			hihaRival = buscarProper();
 			// On the last zone the ball is not moved from here.
 			if (numZona != totalZones - 1)
@@ -150,7 +148,7 @@ public class jugadorControl : MonoBehaviour {
 				// If the last dribbled entry is "noRival", the ball is not moved here for this
 				// zone. This indexes the last element, so the list must not be empty at this
 				// point.
-				if (RuntimeServices.EqualityOperator(rivalesDriblados[rivalesDriblados.length - 1], (object)"noRival"))
+				if (RuntimeServices.EqualityOperator(rivalesDriblados[rivalesDriblados.length - 1], "noRival"))
 				{
 					return;
 				}
@@ -162,23 +160,22 @@ public class jugadorControl : MonoBehaviour {
 	public virtual void moveToPorter(int temps, double lloc, int numZona)
 	{
 		((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).killJugadors();
-		timers = (double)0;
-		double num = ((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).getTimeDelay();
+		timers = 0;
+		double delay = ((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).getTimeDelay();
 		// The final run targets the z of the previous zone index, at lateral position lloc, and
 		// lasts 0.2 s longer than temps.
-		double num2 = (double)Mathf.Floor((float)((ingameControl)controller.GetComponent(typeof(ingameControl))).getPosZ(numZona - 1));
-		GameObject obj = jugador;
+		double posZFinal = Mathf.Floor(((ingameControl)controller.GetComponent(typeof(ingameControl))).getPosZ(numZona - 1));
 		Hash args = new Hash();
-		((System.Collections.Hashtable)args).Add((object)"z", (object)num2);
-		((System.Collections.Hashtable)args).Add((object)"x", (object)lloc);
-		((System.Collections.Hashtable)args).Add((object)"time", (object)((float)temps + 0.2f));
-		((System.Collections.Hashtable)args).Add((object)"onupdate", (object)"updateMovesFinal");
-		((System.Collections.Hashtable)args).Add((object)"onupdatetarget", (object)((Component)this).gameObject);
-		((System.Collections.Hashtable)args).Add((object)"oncomplete", (object)"finMovement");
-		((System.Collections.Hashtable)args).Add((object)"oncompletetarget", (object)((Component)this).gameObject);
-		((System.Collections.Hashtable)args).Add((object)"easetype", (object)"linear");
-		((System.Collections.Hashtable)args).Add((object)"delay", (object)num);
-		iTween.MoveTo(obj, (System.Collections.Hashtable)args);
+		args.Add("z", posZFinal);
+		args.Add("x", lloc);
+		args.Add("time", (float)temps + 0.2f);
+		args.Add("onupdate", "updateMovesFinal");
+		args.Add("onupdatetarget", gameObject);
+		args.Add("oncomplete", "finMovement");
+		args.Add("oncompletetarget", gameObject);
+		args.Add("easetype", "linear");
+		args.Add("delay", delay);
+		iTween.MoveTo(jugador, args);
 		hihaRival = true;
 		rivalActual = portero;
 		// The floored distance to the goalkeeper at the start of the final run.
@@ -193,7 +190,7 @@ public class jugadorControl : MonoBehaviour {
 		}
 		else if (optionClicked == "regate")
 		{
-			Debug.Log((object)"regate to kill porter ");
+			Debug.Log("regate to kill porter ");
 		}
 		else
 		{
@@ -204,12 +201,11 @@ public class jugadorControl : MonoBehaviour {
 	public virtual void updateMovesFinal()
 	{
 		((AudioSource)GameObject.Find("correr").GetComponent(typeof(AudioSource))).Stop();
-		double num = default(double);
 		posJugador = jugador.transform.position;
-		num = (double)Mathf.Floor(Vector3.Distance(portero.transform.position, posJugador));
+		double distancia = Mathf.Floor(Vector3.Distance(portero.transform.position, posJugador));
 		// Options for the goalkeeper appear the first time the player is within distanciaRadi of
 		// him. opcionsPosades prevents them from being created again on later updates.
-		if (!(num >= distanciaRadi) && !opcionsPosades)
+		if (!(distancia >= distanciaRadi) && !opcionsPosades)
 		{
 			((ingameControl)controller.GetComponent(typeof(ingameControl))).finMovePilota();
 			rivalActual.animation.CrossFade("espera_porter");
@@ -244,24 +240,24 @@ public class jugadorControl : MonoBehaviour {
 			timers++;
 			if (jugadorActivo)
 			{
-				double num = default(double);
+				double distancia;
 				posJugador = jugador.transform.position;
 				if (hihaRival)
 				{
 					posRivalActual = rivalActual.transform.position;
 					rivalEscollit = rivalActual.transform.name;
-					num = posRivalActual.z - posJugador.z;
+					distancia = posRivalActual.z - posJugador.z;
 				}
 				else
 				{
 					// With no rival, the gap is measured to the zone's end z. "regate" is selected
 					// automatically, so no choice is shown.
 					rivalEscollit = "noRival";
-					posRivalActual = new Vector3((float)0, (float)posZ, (float)0);
-					num = posZ - posJugador.z;
+					posRivalActual = new Vector3(0, (float)posZ, 0);
+					distancia = posZ - posJugador.z;
 					((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).setOptionClicked("regate");
 				}
-				metresAcumulats = num;
+				metresAcumulats = distancia;
 				// The chosen rival (or "noRival") is reported to the controller only once per
 				// zone. resetJugador clears rivalComprovat for the next zone.
 				if (!rivalComprovat)
@@ -270,14 +266,14 @@ public class jugadorControl : MonoBehaviour {
 					{
 						((ingameControl)controller.GetComponent(typeof(ingameControl))).sumaPlayerActiuSiNoRival();
 					}
-					Debug.Log((object)"rivalEscollit " + rivalEscollit);
+					Debug.Log("rivalEscollit " + rivalEscollit);
 					((ingameControl)controller.GetComponent(typeof(ingameControl))).setRivalActual(rivalEscollit);
 					rivalComprovat = true;
 				}
 				// The options window is open only while the rival is strictly between
 				// distanciaGreu (4) and distanciaRadi (11) ahead. opcionsPosades makes sure
 				// options are created once per zone.
-				if (!(num >= distanciaRadi) && !(num <= distanciaGreu))
+				if (!(distancia >= distanciaRadi) && !(distancia <= distanciaGreu))
 				{
 					if (!opcionsPosades && rivalEscollit != "noRival")
 					{
@@ -286,11 +282,10 @@ public class jugadorControl : MonoBehaviour {
 						// per call, and a zone is taken as 55 calls per unit of tempsZones.
 						// Example: tempsZones 2 and timers 30 give 110 - 30 = 80, so freimreit =
 						// floor(80 / 17) = 4.
-						tempsQfalta = tempsZones * (double)55f - timers;
-						freimreit = (double)Mathf.Floor((float)(tempsQfalta / (double)17f));
+						tempsQfalta = tempsZones * 55 - timers;
+						freimreit = Mathf.Floor((float)(tempsQfalta / 17));
 						timerActiu = true;
-						string strAct = null;
-						strAct = (string)((rivalControl)rivalActual.GetComponent(typeof(rivalControl))).getAction();
+						string strAct = ((rivalControl)rivalActual.GetComponent(typeof(rivalControl))).getAction();
 						enZona = true;
 						((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).setClicable();
 						opcionsTrue("vengo de Updates");
@@ -303,23 +298,23 @@ public class jugadorControl : MonoBehaviour {
 						{
 							// Waits half the zone time less half a second before the rival acts.
 							// Example: tempsZones 3 gives a wait of 1.0 s.
-							yield return (object)new WaitForSeconds((float)(tempsZones / (double)2f - 0.5));
+							yield return new WaitForSeconds((float)(tempsZones / 2 - 0.5));
 							((rivalControl)rivalActual.GetComponent(typeof(rivalControl))).accioRival();
 						}
 					}
 				}
-				else if (!(num >= distanciaGreu) && !(num <= 1.5) && enZona && !zonaGreu)
+				else if (!(distancia >= distanciaGreu) && !(distancia <= 1.5) && enZona && !zonaGreu)
 				{
 					((rivalControl)rivalActual.GetComponent(typeof(rivalControl))).accioRival();
 					zonaGreu = true;
 				}
 				if (timerActiu)
 				{
-					((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).rodetaTemps((double)freimreit, (double)tempsQfalta);
+					((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).rodetaTemps(freimreit, tempsQfalta);
 				}
 				// Contact point: the gap is at most 1.5 with a real rival. zonaFin makes this run
 				// once. Unless setJuegoPasado already set pasado, the ball is lost.
-				if (!(num > 1.5) && rivalEscollit != "noRival" && !zonaFin && enZona)
+				if (!(distancia > 1.5) && rivalEscollit != "noRival" && !zonaFin && enZona)
 				{
 					zonaFin = true;
 					if (!pasado)
@@ -328,14 +323,13 @@ public class jugadorControl : MonoBehaviour {
 						GameObject piloteta = GameObject.Find("pilota");
 						// The ball is pushed 5 units back along z over one second, away from the
 						// goal direction.
-						double num2 = piloteta.transform.position.z - (double)5f;
-						GameObject obj = piloteta;
+						double posZPilota = piloteta.transform.position.z - 5;
 						Hash args = new Hash();
-						((System.Collections.Hashtable)args).Add((object)"z", (object)num2);
-						((System.Collections.Hashtable)args).Add((object)"time", 1);
-						iTween.MoveTo(obj, (System.Collections.Hashtable)args);
-						bool boolian = ((ingameControl)controller.GetComponent(typeof(ingameControl))).perdiodoQue();
-						if (!boolian)
+						args.Add("z", posZPilota);
+						args.Add("time", 1);
+						iTween.MoveTo(piloteta, args);
+						bool perdut = ((ingameControl)controller.GetComponent(typeof(ingameControl))).perdiodoQue();
+						if (!perdut)
 						{
 							((AudioSource)GameObject.Find("xut_pase").GetComponent(typeof(AudioSource))).Play();
 							// Lost() runs as its own coroutine, so the wait below does not delay
@@ -344,7 +338,7 @@ public class jugadorControl : MonoBehaviour {
 							bool boolIntervingut = ((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).intervingutoNo();
 							if (!boolIntervingut)
 							{
-								yield return (object)new WaitForSeconds((float)1.5);
+								yield return new WaitForSeconds(1.5f);
 								((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).posaCopy("Malregate");
 							}
 						}
@@ -356,7 +350,7 @@ public class jugadorControl : MonoBehaviour {
 
 	public virtual double getMetresAcumulats()
 	{
-		return (double)metresAcumulats;
+		return metresAcumulats;
 	}
 
 	public virtual void setJugadorActivo(bool bol)
@@ -366,12 +360,12 @@ public class jugadorControl : MonoBehaviour {
 
 	public virtual void finMovement()
 	{
-		timers = (double)0;
+		timers = 0;
 		// Only a zone with no rival ends by itself here. Zones with a rival move on through other
 		// calls.
 		if (rivalEscollit == "noRival" && jugadorActivo)
 		{
-			Debug.Log((object)"finMovement \tnoRival");
+			Debug.Log("finMovement \tnoRival");
 			((ingameControl)controller.GetComponent(typeof(ingameControl))).rotarPilota();
 			((ingameControl)controller.GetComponent(typeof(ingameControl))).zonaPassada();
 			((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).resetOps();
@@ -390,12 +384,12 @@ public class jugadorControl : MonoBehaviour {
 
 	public virtual void activaFollow()
 	{
-		((Behaviour)(SmoothLookAt)jugador.GetComponent(typeof(SmoothLookAt))).enabled = true;
+		((SmoothLookAt)jugador.GetComponent(typeof(SmoothLookAt))).enabled = true;
 	}
 
 	public virtual void desactivaFollow()
 	{
-		((Behaviour)(SmoothLookAt)jugador.GetComponent(typeof(SmoothLookAt))).enabled = false;
+		((SmoothLookAt)jugador.GetComponent(typeof(SmoothLookAt))).enabled = false;
 	}
 
 	/// <summary>
@@ -409,13 +403,13 @@ public class jugadorControl : MonoBehaviour {
 		pasado = false;
 		enZona = false;
 		jugadorActivo = false;
-		((Behaviour)(SmoothLookAt)jugador.GetComponent(typeof(SmoothLookAt))).enabled = false;
+		((SmoothLookAt)jugador.GetComponent(typeof(SmoothLookAt))).enabled = false;
 		opcionsReset("reset jugador");
-		timers = (double)0;
-		contaFrames = (double)0;
+		timers = 0;
+		contaFrames = 0;
 		Nopaused = true;
-		fotogramaRodeta = (double)1;
-		counterFrames = (double)0;
+		fotogramaRodeta = 1;
+		counterFrames = 0;
 		timerActiu = false;
 	}
 
@@ -426,66 +420,63 @@ public class jugadorControl : MonoBehaviour {
 
 	public virtual bool buscarProper()
 	{
-		bool flag = default(bool);
-		flag = true;
-		Array array = new Array();
+		bool trobat = true;
+		Array distancies = new Array();
 		arrayPosNoms = new Array();
-		double num = (double)((ingameControl)controller.GetComponent(typeof(ingameControl))).CountChildren(rivalsObj.transform);
 		rivalsPassats = ((ingameControl)controller.GetComponent(typeof(ingameControl))).getRivalsPassats();
 		foreach (Transform item in rivalsObj.transform)
 		{
-			GameObject gameObject = ((Component)item).gameObject;
-			string nomRival = (string)gameObject.transform.name;
-			bool boolian = comprovaPassats(nomRival);
-			Vector3 position = gameObject.transform.position;
-			double num2 = (double)Mathf.Floor(Vector3.Distance(position, posJugador));
+			GameObject rival = item.gameObject;
+			string nomRival = rival.transform.name;
+			bool passat = comprovaPassats(nomRival);
+			Vector3 position = rival.transform.position;
+			double distancia = Mathf.Floor(Vector3.Distance(position, posJugador));
 			// A rival is a candidate only if it has not been passed and sits on exactly the same x
 			// lane as the player. This is an exact float match, so lanes must share identical x
 			// values.
-			if (!boolian && position.x == posJugador.x)
+			if (!passat && position.x == posJugador.x)
 			{
-				array.Push((object)num2);
-				arrayPosNoms.Push((object)nomRival);
+				distancies.Push(distancia);
+				arrayPosNoms.Push(nomRival);
 			}
 		}
-		if ((double)array.length < (double)1)
+		if (distancies.length < 1)
 		{
-			Debug.Log((object)"ES DONA EL CAS");
-			flag = false;
-			return flag;
+			Debug.Log("ES DONA EL CAS");
+			trobat = false;
+			return trobat;
 		}
-		double distMinima = RuntimeServices.UnboxDouble(array[0]);
-		double num3 = (double)0;
+		double distMinima = RuntimeServices.UnboxDouble(distancies[0]);
+		double indexMinim = 0;
 		// The search starts from element 0 and skips any later distance that floors to 0. Example:
 		// distances [7, 0, 5] pick index 2. If element 0 itself is 0, it stays the pick.
-		for (int i = 1; i < array.length; i++)
+		for (int i = 1; i < distancies.length; i++)
 		{
-			double num4 = RuntimeServices.UnboxDouble(array[i]);
-			if (!(num4 >= distMinima) && !(num4 <= (double)0))
+			double distancia = RuntimeServices.UnboxDouble(distancies[i]);
+			if (!(distancia >= distMinima) && !(distancia <= 0))
 			{
-				distMinima = num4;
-				num3 = (double)i;
+				distMinima = distancia;
+				indexMinim = i;
 			}
 		}
-		rivalActual = GameObject.Find((string)arrayPosNoms[(int)num3]);
-		double num5 = (double)Mathf.Floor(rivalActual.transform.position.z - ((Component)this).gameObject.transform.position.z);
-		double num6 = ((ingameControl)controller.GetComponent(typeof(ingameControl))).obtenirDifMetres();
-		double num7 = distEntreZones;
-		double num8 = num5 - num6;
+		rivalActual = GameObject.Find((string)arrayPosNoms[(int)indexMinim]);
+		double difZ = Mathf.Floor(rivalActual.transform.position.z - gameObject.transform.position.z);
+		double difMetres = ((ingameControl)controller.GetComponent(typeof(ingameControl))).obtenirDifMetres();
+		double difZona = difZ - difMetres;
 		// A rival whose z gap, less obtenirDifMetres, is beyond distEntreZones belongs to a later
 		// zone. The lane is then treated as empty, and diferencia still keeps that gap.
-		if (!(num8 <= num7))
+		if (!(difZona <= distEntreZones))
 		{
 			rivalActual = null;
-			flag = false;
+			trobat = false;
 		}
-		diferencia = (int)num8;
-		return flag;
+		diferencia = (int)difZona;
+		return trobat;
 	}
 
 	public virtual bool comprovaPassats(string nom)
 	{
-		bool result = default(bool);
+		bool result = false;
 		// There is no early exit. The result is true if the name matches any passed rival, and
 		// false for an empty list.
 		for (int i = 0; i < rivalsPassats.length; i++)
@@ -500,7 +491,7 @@ public class jugadorControl : MonoBehaviour {
 
 	public virtual double getPunt()
 	{
-		return (double)puntNum;
+		return puntNum;
 	}
 
 	public virtual bool getZonaGreu()
