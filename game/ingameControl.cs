@@ -143,9 +143,8 @@ StartCoroutine(iniciem());
 		/// </summary>
 		public virtual  void TexturiseRivals()
 {
-object arrMain = ((mainControl)MainObj.GetComponent(typeof(mainControl))).getTextures();
-double num = Mathf.Floor((float)UnityEngine.Random.Range(0, (int)ArrayTextures.length));
-if ( RuntimeServices.EqualityOperator(texturaPlayers,ArrayTextures[(int)num] )  )
+double index = Mathf.Floor((float)UnityEngine.Random.Range(0, ArrayTextures.length));
+if ( RuntimeServices.EqualityOperator(texturaPlayers,ArrayTextures[(int)index] )  )
 {
 	
 	TexturiseRivals();
@@ -153,14 +152,14 @@ if ( RuntimeServices.EqualityOperator(texturaPlayers,ArrayTextures[(int)num] )  
 }
 else
 {
-	texturaRivals = (Texture)ArrayTextures[(int)num];
+	texturaRivals = (Texture)ArrayTextures[(int)index];
 }
 }
 
 public double anchoInicialCam;
 		public virtual  IEnumerator iniciem()
 {
-yield return (object)new WaitForSeconds(0.5f);
+yield return new WaitForSeconds(0.5f);
 
 	((AudioSource)GameObject.Find("pitofinal").GetComponent(typeof(AudioSource))).Play();
 	((AudioSource)GameObject.Find("ambient_fons").GetComponent(typeof(AudioSource))).Play();
@@ -178,16 +177,12 @@ yield return (object)new WaitForSeconds(0.5f);
 {
 	double bolaPos = jugadorActiu.transform.position.z + distBola;
 	double camPos = jugadorActiu.transform.position.z - distCam;
-	Vector3 tempVar = pilota.transform.position;
-	double tempCast_1 = bolaPos;
-	float tempCast_2;
-	tempVar.z = tempCast_2 = (float) tempCast_1;
-	pilota.transform.position = tempVar;
-	Vector3 tempVar2 = camObj.transform.position;
-	double tempCast_3 = camPos;
-	float tempCast_4;
-	tempVar2.z = tempCast_4 = (float) tempCast_3;
-	camObj.transform.position = tempVar2;
+	Vector3 posPilota = pilota.transform.position;
+	posPilota.z = (float) bolaPos;
+	pilota.transform.position = posPilota;
+	Vector3 posCam = camObj.transform.position;
+	posCam.z = (float) camPos;
+	camObj.transform.position = posCam;
 }
 
 		public virtual  void scenarioConstruct()
@@ -398,7 +393,7 @@ public virtual  void getNumRnd()
 		/// The nombre argument selects the prefab, and only "mig", "esquerra" and "dreta" are
 		/// handled. Any other value leaves player null and fails on the next access.
 		/// </summary>
-		public virtual  void InstanciarJugadors(int numX, int Zona, bool _bool, string nombre)
+		public virtual  void InstanciarJugadors(int numX, int Zona, bool actiu, string nombre)
 {
 	GameObject jugPf = GameObject.Find("Jugadors");
 	GameObject player = null;
@@ -415,29 +410,23 @@ public virtual  void getNumRnd()
 	}
 
 	
-	string tempCast_5;
 	object puntPos = arrPunts[numX];
-	Vector3 tempVar_1 = player.transform.localPosition;
-	float tempCast_6;
-	tempVar_1.x = tempCast_6 = (float) RuntimeServices.UnboxSingle(puntPos);
-	player.transform.localPosition = tempVar_1;
+	Vector3 pos = player.transform.localPosition;
+	pos.x = RuntimeServices.UnboxSingle(puntPos);
+	player.transform.localPosition = pos;
 	// Players stand one zone spacing behind their zone. For example, zone 3 at -45 with a spacing
 	// of 15 gives z = -60.
 	double zonPos = ZonPos-distEntZones;
-	Vector3 tempVar_2 = player.transform.localPosition;
-	float tempCast_7;
-	tempVar_2.z = tempCast_7 = (float) zonPos;
-	player.transform.localPosition = tempVar_2;
-	double tempCast_8 = PosY;
-	Vector3 tempVar_3 = player.transform.localPosition;
-	float tempCast_9;
-	tempVar_3.y = tempCast_9 = (float) tempCast_8;
-	player.transform.localPosition = tempVar_3;
+	pos = player.transform.localPosition;
+	pos.z = (float) zonPos;
+	player.transform.localPosition = pos;
+	pos = player.transform.localPosition;
+	pos.y = (float) PosY;
+	player.transform.localPosition = pos;
 
-	((UnityEngine.Object)player.transform).name = "jugador"+nombre;
-	tempCast_5 = ((UnityEngine.Object)player.transform).name;
+	player.transform.name = "jugador"+nombre;
 	((jugadorControl)player.GetComponent(typeof(jugadorControl))).ubicacio = nombre;
-	if (_bool)
+	if (actiu)
 	{
 		jugadorActiu = player;
 		setActiveJugador(jugadorActiu);
@@ -450,8 +439,8 @@ public virtual  void getNumRnd()
 	player.transform.parent = jugPf.transform;
 
 
-	((UnityEngine.Component)player.transform.FindChild("Player_txt")).renderer.material.mainTexture = (Texture)texturaPlayers;
-	((jugadorControl)player.GetComponent(typeof(jugadorControl))).jugadorActivo = _bool;
+	player.transform.FindChild("Player_txt").renderer.material.mainTexture = texturaPlayers;
+	((jugadorControl)player.GetComponent(typeof(jugadorControl))).jugadorActivo = actiu;
 	((jugadorControl)player.GetComponent(typeof(jugadorControl))).distEntreZones = distEntZones;
 	((jugadorControl)player.GetComponent(typeof(jugadorControl))).totalZones = numZones;
 	((jugadorControl)player.GetComponent(typeof(jugadorControl))).puntNum = numX;
@@ -461,42 +450,37 @@ public virtual  void getNumRnd()
 
 		public virtual  void InstanciarRivals(int numX, int Zona, string nombre)
 {
-	GameObject player = null;
-	player = (GameObject)UnityEngine.Object.Instantiate(RivalPf);
+	GameObject rival = (GameObject)UnityEngine.Object.Instantiate(RivalPf);
 	// Positions are recorded so that getNumRnd can avoid duplicate placements.
 	arrPosRivalsX.push(numX);
 	arrPosRivalsZ.push(Zona);
 	object puntPos = arrPunts[numX];
-	Vector3 tempVar_4 = player.transform.localPosition;
-	float tempCast_11;
-	tempVar_4.x = tempCast_11 = (float) RuntimeServices.UnboxSingle(puntPos);
-	player.transform.localPosition = tempVar_4;
+	Vector3 pos = rival.transform.localPosition;
+	pos.x = RuntimeServices.UnboxSingle(puntPos);
+	rival.transform.localPosition = pos;
 	object zonPos = arrZones[Zona];
-	Vector3 tempVar_5 = player.transform.localPosition;
-	float tempCast_13;
-	tempVar_5.z = tempCast_13 = (float) RuntimeServices.UnboxSingle(zonPos);
-	player.transform.localPosition = tempVar_5;
-	double tempCast_15 = PosY;
-	Vector3 tempVar_6 = player.transform.localPosition;
-	float tempCast_16;
-	tempVar_6.y = tempCast_16 = (float) tempCast_15;
-	player.transform.localPosition = tempVar_6;
+	pos = rival.transform.localPosition;
+	pos.z = RuntimeServices.UnboxSingle(zonPos);
+	rival.transform.localPosition = pos;
+	pos = rival.transform.localPosition;
+	pos.y = (float) PosY;
+	rival.transform.localPosition = pos;
 	// Only the goalkeeper keeps the exact name "porter", which iniciZona looks up. Other rivals
 	// get a counter suffix so each name stays unique.
 	if ( nombre == "porter" )
 	{
-		((UnityEngine.Object)player.transform).name = nombre;
+		rival.transform.name = nombre;
 		
-		((UnityEngine.Component)player.transform.FindChild("Player_txt")).renderer.material.mainTexture = (Texture)texturaPorter;
+		rival.transform.FindChild("Player_txt").renderer.material.mainTexture = texturaPorter;
 
 	}
 	else
 	{
-		((UnityEngine.Object)player.transform).name = nombre+rivalCnter;
-		((UnityEngine.Component)player.transform.FindChild("Player_txt")).renderer.material.mainTexture = (Texture)texturaRivals;
+		rival.transform.name = nombre+rivalCnter;
+		rival.transform.FindChild("Player_txt").renderer.material.mainTexture = texturaRivals;
 	
 	}
-	player.transform.parent = RivalsCont.transform;
+	rival.transform.parent = RivalsCont.transform;
 	rivalCnter ++;
 	
 }
@@ -515,10 +499,10 @@ public virtual  void getNumRnd()
 	((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).contemTempsXut = false;
 	((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).amagaOptions();
 	((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).amagaBarra();
-	yield return (object)new WaitForSeconds(0.5f);
+	yield return new WaitForSeconds(0.5f);
 	jugadorActiu.animation.CrossFade("Fallo");
 	UnityEngine.Debug.Log("YOU LOOSE");
-	yield return (object)new WaitForSeconds(4);
+	yield return new WaitForSeconds(4);
 	((AudioSource)GameObject.Find("pitofinal").GetComponent(typeof(AudioSource))).Play();
 	((mainControl)MainObj.GetComponent(typeof(mainControl))).ClearAll();
 	Application.LoadLevelAdditiveAsync("Perdido");
@@ -539,57 +523,56 @@ return losted;
 	((mainControl)MainObj.GetComponent(typeof(mainControl))).ClearAll();
 	// Achievements are checked before the stage unlock, and both run before the next scene loads.
 	comprovaLogros();
-	double tempCast_17 = PartitActual;
-	if ( tempCast_17 == 0 )
+	if ( PartitActual == 0 )
 	{
 		MiniJuegos.Stat("unlock_primerpaso", 1);
 		
 		
 	}
 	
-	else if ( tempCast_17 == 1 )
+	else if ( PartitActual == 1 )
 	{
 		MiniJuegos.Stat("unlock_otroexito", 1);
 
 	}
 	
-	else if ( tempCast_17 == 2 )
+	else if ( PartitActual == 2 )
 	{
 		MiniJuegos.Stat("unlock_hattrick", 1);
 
 	}
 	
-	else if ( tempCast_17 == 3 )
+	else if ( PartitActual == 3 )
 	{
 		MiniJuegos.Stat("unlock_buencamino", 1);
 
 	}
 	
-	else if ( tempCast_17 == 4 )
+	else if ( PartitActual == 4 )
 	{
 		MiniJuegos.Stat("unlock_ultimotramo", 1);
 
 	}
 	
-	else if ( tempCast_17 == 5 )
+	else if ( PartitActual == 5 )
 	{
 		MiniJuegos.Stat("unlock_portada", 1);
 
 	}
 	
-	else if ( tempCast_17 == 6 )
+	else if ( PartitActual == 6 )
 	{
 		MiniJuegos.Stat("unlock_invencibles", 1);
 
 	}
 	
-	else if ( tempCast_17 == 7 )
+	else if ( PartitActual == 7 )
 	{
 		MiniJuegos.Stat("unlock_contragolpe", 1);
 
 	}
 	
-	else if ( tempCast_17 == 8 )
+	else if ( PartitActual == 8 )
 	{
 		MiniJuegos.Stat("unlock_leyenda", 1);
 
@@ -622,9 +605,7 @@ return losted;
 
 		public virtual  void comprovaLogros()
 {
-object tempCast_19 = ((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).getAccionsFetes();
-UnityScript.Lang.Array accions = ((UnityScript.Lang.Array) tempCast_19);
-		double rCount = rivals;
+UnityScript.Lang.Array accions = ((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).getAccionsFetes();
 		double jCount = jugadors;
 		int regates = 0;
 		int pasos = 0;
@@ -695,14 +676,12 @@ UnityScript.Lang.Array accions = ((UnityScript.Lang.Array) tempCast_19);
 
 		public virtual  double CountChildren(UnityEngine.Transform a)
 {
-double returny = 0;
 double counter = 0;
 foreach (Transform child in a)
 {
 counter = counter + 1;
 }
-returny = counter;
-return returny;
+return counter;
 }
 
 		public virtual  int getPuntActual()
@@ -758,7 +737,7 @@ public virtual IEnumerator setFollowObj()
 	if ( 1 == zonaActual )
 	{
 		double DelayTime = ((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).getTimeDelay();
-		yield return (object)new WaitForSeconds((float)DelayTime);
+		yield return new WaitForSeconds((float)DelayTime);
 		camObj.transform.parent = jugadorActiu.transform;
 		pilota.transform.parent = jugadorActiu.transform;
 	}
@@ -767,7 +746,7 @@ public virtual IEnumerator setFollowObj()
 		pilota.transform.parent = jugadorActiu.transform;
 		camObj.transform.parent = jugadorActiu.transform;
 	}
-	jugadorsPortats.Push(((UnityEngine.Object)jugadorActiu.transform).name);
+	jugadorsPortats.Push(jugadorActiu.transform.name);
 	onEstic = ((jugadorControl)jugadorActiu.GetComponent(typeof(jugadorControl))).ubicacio;
 }
 
@@ -778,7 +757,7 @@ return onEstic;
 
 		public virtual  void sumaPlayerActiuSiNoRival()
 {
-jugadorsPortats.Push(((UnityEngine.Object)jugadorActiu.transform).name);
+jugadorsPortats.Push(jugadorActiu.transform.name);
 }
 
 		public virtual  int getTemps()
@@ -794,16 +773,11 @@ return tiempoZonas;
 		public virtual  void setRivalsPassats(string Nom)
 {
 	GameObject obj = GameObject.Find(Nom);
-	double rCount = CountChildren(RivalsCont.transform);
 
 double jPos = 0;
-double tempCast_20;
-double tempCast_21;
 	if (Nom=="noRival")
 	{
-		tempCast_20 = getZonaActual();
-		tempCast_21 = getPosZ((int)tempCast_20);
-		jPos = Mathf.Floor((float)tempCast_21);
+		jPos = Mathf.Floor(getPosZ(getZonaActual()));
 	}
 	else
 	{
@@ -816,12 +790,12 @@ double tempCast_21;
 	{
 	GameObject rival = hijo.gameObject;
 		double rPos = Mathf.Floor(rival.transform.position.z);
-		string hPos = ((UnityEngine.Object)rival.transform).name;
-		if ( Nom != hPos )
+		string nomRival = rival.transform.name;
+		if ( Nom != nomRival )
 		{
 			if ( rPos == jPos )
 			{
-				rivalesAtras.Push(hPos);
+				rivalesAtras.Push(nomRival);
 				
 			}
 			
@@ -875,7 +849,6 @@ foreach (Transform jugador in jugadoresTotales)
 		/// </summary>
 		public virtual  void zonaPassada()
 {
-	double zonaPasada = zonaActual-1;
 	Transform jugadoresTotales = jugadorsObj.transform;
 	metresAcum = ((jugadorControl)jugadorActiu.GetComponent(typeof(jugadorControl))).getMetresAcumulats();
 	foreach (Transform jugador in jugadoresTotales)
@@ -901,10 +874,10 @@ return metresAcum;
 		((AudioSource)GameObject.Find("emocio").GetComponent(typeof(AudioSource))).Play();
 		((AudioSource)GameObject.Find("finalZone").GetComponent(typeof(AudioSource))).Play();
 		GameObject arquero = GameObject.Find("porter");
-		((SmoothLookAt)arquero.GetComponent(typeof(SmoothLookAt))).setTarget(((UnityEngine.Object)jugadorActiu.transform).name);
+		((SmoothLookAt)arquero.GetComponent(typeof(SmoothLookAt))).setTarget(jugadorActiu.transform.name);
 		((SmoothLookAt)arquero.GetComponent(typeof(SmoothLookAt))).activaFollow();
 		resetPlayers();
-		((jugadorControl)jugadorActiu.GetComponent(typeof(jugadorControl))).moveToPorter(tiempoZonas, (double)arquero.transform.position.x, (int)zonaActual);
+		((jugadorControl)jugadorActiu.GetComponent(typeof(jugadorControl))).moveToPorter(tiempoZonas, arquero.transform.position.x, (int)zonaActual);
 		((SmoothLookAt)jugadorActiu.GetComponent(typeof(SmoothLookAt))).setTarget("porter");
 		((SmoothLookAt)jugadorActiu.GetComponent(typeof(SmoothLookAt))).activaFollow();
 	}
@@ -949,15 +922,15 @@ UnityEngine.Debug.Log("pilotaMove  else numZones "+numZones);
 
 	double pilotaX = jugadorActiu.transform.position.x;
 	
-	Vector3 camVector = new Vector3((float)pilotaX, (float)(4), (float)(posDelante-distCam)) ;
-	Vector3 pilVector = new Vector3((float)pilotaX, (float)(0.13f), (float)(posDelante+distBola)) ;
+	Vector3 camVector = new Vector3((float)pilotaX, 4, (float)(posDelante-distCam)) ;
+	Vector3 pilVector = new Vector3((float)pilotaX, 0.13f, (float)(posDelante+distBola)) ;
 
 	double _delay = ((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).getTimeDelay();
 
 	
 	// The ball and camera tweens share the same time, easing and delay, so they move in step.
 	// tiempoZonas/2 is integer division, so a time of 2 gives 1 and 4 gives 2.
-	iTween.MoveTo(pilota, ((System.Collections.Hashtable)new Boo.Lang.Hash {{"position", pilVector}, {"time", (tiempoZonas/2)}, {"easetype", "linear"}, {"delay", _delay}}));
+	iTween.MoveTo(pilota, new Boo.Lang.Hash {{"position", pilVector}, {"time", (tiempoZonas/2)}, {"easetype", "linear"}, {"delay", _delay}});
 	Hashtable vars = new Hashtable();
 	
 	
@@ -995,32 +968,31 @@ ultimoJugador = GameObject.Find((string)jugadorsPortats[(int)countX]);
 	double left = -0.4f;
 	// A side player sends the ball toward the centre by half a lane spacing, and the camera turns
 	// 35 degrees toward it. For any other name the three vectors stay at zero.
-	if ( ((UnityEngine.Object)jugadorActiu.transform).name == "jugadoresquerra" )
+	if ( jugadorActiu.transform.name == "jugadoresquerra" )
 	{
 		pilotaX = pilotaX+distEntPunts/2;
 		posDelante = (getPosZ((int)zonaActualInt)+( (distEntZones-metros)/2 )-1);
 		camVector3 = new Vector3(jugadorActiu.transform.eulerAngles.x, jugadorActiu.transform.eulerAngles.y+35 , jugadorActiu.transform.eulerAngles.z);
-		camVector32 = new Vector3((float)(pilotaX-2), (float)(2), (float)(posDelante-distCam));
+		camVector32 = new Vector3((float)(pilotaX-2), 2, (float)(posDelante-distCam));
 		
-		pilVector3 = new Vector3((float)(pilotaX-right), (float)(0.13f), (float)(posDelante+distBola+left));
+		pilVector3 = new Vector3((float)(pilotaX-right), 0.13f, (float)(posDelante+distBola+left));
 		
 	}
-	else if ( ((UnityEngine.Object)jugadorActiu.transform).name == "jugadordreta" ) 
+	else if ( jugadorActiu.transform.name == "jugadordreta" ) 
 	{
 		pilotaX = pilotaX-distEntPunts/2;
 		posDelante = (getPosZ((int)zonaActualInt)+( (distEntZones-metros)/2 )-1);
 		camVector3 = new Vector3(jugadorActiu.transform.eulerAngles.x, jugadorActiu.transform.eulerAngles.y-35 , jugadorActiu.transform.eulerAngles.z);
-		camVector32 = new Vector3((float)(pilotaX+2), (float)(2), (float)(posDelante-distCam));
-		pilVector3 = new Vector3((float)(pilotaX+right), (float)(0.13f), (float)(posDelante+distBola+left));		
+		camVector32 = new Vector3((float)(pilotaX+2), 2, (float)(posDelante-distCam));
+		pilVector3 = new Vector3((float)(pilotaX+right), 0.13f, (float)(posDelante+distBola+left));		
 	}
-	double _delay = 0;
 	double _delay2 = ((optionsControl)optionsObj.GetComponent(typeof(optionsControl))).getTimeDelay();
 
 	
-	iTween.MoveTo(pilota,((System.Collections.Hashtable)new Boo.Lang.Hash {{"position", pilVector3}, {"time", (tiempoZonas/2)}, {"easetype", "linear"}, {"delay", _delay2}}));
+	iTween.MoveTo(pilota,new Boo.Lang.Hash {{"position", pilVector3}, {"time", (tiempoZonas/2)}, {"easetype", "linear"}, {"delay", _delay2}});
 	
-	iTween.RotateTo(camObj,((System.Collections.Hashtable)new Boo.Lang.Hash {{"rotation", camVector3}, {"time", (tiempoZonas/2)}, {"easetype", "linear"}, {"delay", _delay2}}));
-	iTween.MoveTo(camObj,((System.Collections.Hashtable)new Boo.Lang.Hash {{"position", camVector32}, {"time", (tiempoZonas/2)}, {"easetype", "linear"}, {"delay", _delay2}}));
+	iTween.RotateTo(camObj,new Boo.Lang.Hash {{"rotation", camVector3}, {"time", (tiempoZonas/2)}, {"easetype", "linear"}, {"delay", _delay2}});
+	iTween.MoveTo(camObj,new Boo.Lang.Hash {{"position", camVector32}, {"time", (tiempoZonas/2)}, {"easetype", "linear"}, {"delay", _delay2}});
 }
 
 		public virtual  void finMovePilota()
@@ -1052,17 +1024,15 @@ return jugadorActiu;
 	// of the "cam" view. The camera's x is then shifted by 60 minus that width.
 	float ancho2 = miCamaraG.pixelWidth*(miCamaraC.orthographicSize/miCamaraG.pixelHeight); 
 	
-double tempCast_27 = ((UnityEngine.Component)miCamaraC).transform.position.x;
+double posX = miCamaraC.transform.position.x;
 	UnityEngine.Debug.Log("BAAA anchoInicialCam "+anchoInicialCam);
 	UnityEngine.Debug.Log("BAAA anchoCam3d "+ancho2);
 
 
-	double ancho = tempCast_27 - ancho2 + 60;
-	Vector3 tempVar = ((UnityEngine.Component)miCamaraC).transform.position;
-	double tempCast_28 = ancho;
-	float tempCast_29;
-	tempVar.x = tempCast_29 = (float) tempCast_28;
-	((UnityEngine.Component)miCamaraC).transform.position = tempVar;
+	double ancho = posX - ancho2 + 60;
+	Vector3 posCam = miCamaraC.transform.position;
+	posCam.x = (float) ancho;
+	miCamaraC.transform.position = posCam;
 }
 
 		public virtual  void Main()
