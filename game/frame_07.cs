@@ -25,21 +25,17 @@ public class frame_07 : MonoBehaviour
 	{
 		// Fires only while conterFrames is in [0, 1), i.e. on the frame right after each wrap to
 		// 0, so the dribble-then-sprint pair restarts once per loop.
-		if (false == conterFrames < 0 && false == conterFrames >= 1)
+		if (conterFrames >= 0 && conterFrames < 1)
 		{
 			jugador_tunel.animation.CrossFade("Dribling_baix");
 			jugador_tunel.animation.CrossFadeQueued("Correr_sprint");
 		}
 		conterFrames += 1;
 		// With times = 90 the counter runs 0..89 and resets, giving a 90-frame cycle.
-		if (false == conterFrames < times)
+		if (conterFrames >= times)
 		{
 			conterFrames = 0;
 			Debug.Log("RESET");
 		}
-	}
-	
-	public virtual void Main()
-	{
 	}
 }

@@ -202,8 +202,4 @@ public class frame_08 : MonoBehaviour
 		contaFrames = 0;
 		fotogramaRodeta = 1;
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -18,11 +18,7 @@ public class frames_instrus : MonoBehaviour
 		obj = this.gameObject;
 		obj.animation.Play(Str);
 		// Speed 0 freezes the clip at the given time, so the object shows one fixed pose.
-		obj.animation[Str].time = ((float)(times));
-		obj.animation[Str].speed = ((float)(0));
-	}
-	
-	public virtual void Main()
-	{
+		obj.animation[Str].time = (float)times;
+		obj.animation[Str].speed = 0;
 	}
 }

@@ -32,18 +32,18 @@ public class guiIngame : MonoBehaviour
 		opcions = GameObject.Find("Opcions");
 		gui_cons = GameObject.Find("gui_cons");
 		controlInstrus = GameObject.Find("controlInstrus");
-		menuIngame = ((GameObject)gui_cons.transform.FindChild("menuIngame").gameObject);
+		menuIngame = gui_cons.transform.FindChild("menuIngame").gameObject;
 		menuIngame.active = false;
 		main = GameObject.Find("Main");
 		instrusIngame = GameObject.Find("instruccions_cont");
-		instrusObj = ((GameObject)instrusIngame.transform.FindChild("instruccions_ingame").gameObject);
-		seguro = ((GameObject)gui_cons.transform.FindChild("Seguro_cont").gameObject);
+		instrusObj = instrusIngame.transform.FindChild("instruccions_ingame").gameObject;
+		seguro = gui_cons.transform.FindChild("Seguro_cont").gameObject;
 	}
 	
 	public virtual void guiGestor(string nom)
 	{
 		Debug.Log("noooom " + nom);
-		string accio = ((string)(nom));
+		string accio = nom;
 		if ((accio == "pausegui"))
 		{
 			((AudioSource)(GameObject.Find("correr").GetComponent(typeof(AudioSource)))).Stop();
@@ -90,7 +90,7 @@ public class guiIngame : MonoBehaviour
 							// than reusing the references from Start.
 							controlInstrus = GameObject.Find("controlInstrus");
 							((instrusControl_ingame)(controlInstrus.GetComponent(typeof(instrusControl_ingame)))).resetInstrus();
-							instrusObj = ((GameObject)instrusIngame.transform.FindChild("instruccions_ingame").gameObject);
+							instrusObj = instrusIngame.transform.FindChild("instruccions_ingame").gameObject;
 							instrusObj.transform.active = false;
 						}
 						else
@@ -117,9 +117,5 @@ public class guiIngame : MonoBehaviour
 				}
 			}
 		}
-	}
-	
-	public virtual void Main()
-	{
 	}
 }

@@ -1034,8 +1034,4 @@ double posX = miCamaraC.transform.position.x;
 	posCam.x = (float) ancho;
 	miCamaraC.transform.position = posCam;
 }
-
-		public virtual  void Main()
-{
-}
 }

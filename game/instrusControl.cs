@@ -174,8 +174,4 @@ public class instrusControl : MonoBehaviour
 			}
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -159,8 +159,4 @@ public class instrusControl_ingame : MonoBehaviour
 			}
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

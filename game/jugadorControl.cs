@@ -498,8 +498,4 @@ public class jugadorControl : MonoBehaviour {
 	{
 		return zonaGreu;
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

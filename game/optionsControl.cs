@@ -1598,8 +1598,4 @@ public class optionsControl : MonoBehaviour
 			child.gameObject.GetComponent<jugadorControl>().killTween();
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }
