@@ -60,11 +60,11 @@ public class mainControl : MonoBehaviour
 		foreach (Transform cos in cosos.transform)
 		{
 			i+= 1;
-			arrVolumes[(int) i] = (object) ((AudioSource) ((Component) cos.gameObject.transform).GetComponent(typeof(AudioSource))).volume;
+			arrVolumes[(int) i] = ((AudioSource) cos.GetComponent(typeof(AudioSource))).volume;
 		}
 
 		
-		MiniJuegos.Inicializa(((Component) this).gameObject, "YOUR_GAME_ID");
+		MiniJuegos.Inicializa(gameObject, "YOUR_GAME_ID");
 		arrJugabale = new UnityScript.Lang.Array();
 		ArrTextures = new UnityScript.Lang.Array(new object[]{player1_txt, player2_txt, player3_txt, player4_txt, player5_txt, player6_txt
 		});
@@ -78,7 +78,7 @@ public class mainControl : MonoBehaviour
 		IniciPantallesPassades = partitsPassats;
 		loading = GameObject.Find("FondoCarga");
 		// Button states by index: 0 full screen, 1 music, 2 sound. All start off.
-		arrBtsEstat = new UnityScript.Lang.Array(new object[]{((object) false), ((object) false), ((object) false)});
+		arrBtsEstat = new UnityScript.Lang.Array(new object[]{false, false, false});
 		// Index 0 is "Menu_0", loaded on top of the persistent scene.
 		string url = (string) arrPantallas[(int) PantallaActual];
 		Application.LoadLevelAdditiveAsync(url);
@@ -155,18 +155,18 @@ public class mainControl : MonoBehaviour
 				}
 				
 				
-				arrBtsEstat[2] = (object) comproverState(RuntimeServices.UnboxBoolean(arrBtsEstat[2]));
+				arrBtsEstat[2] = comproverState(RuntimeServices.UnboxBoolean(arrBtsEstat[2]));
 				yield break;
 			case "music_in": 
-				arrBtsEstat[1] = (object) comproverState(RuntimeServices.UnboxBoolean(arrBtsEstat[1]));
+				arrBtsEstat[1] = comproverState(RuntimeServices.UnboxBoolean(arrBtsEstat[1]));
 				MusicGestioIn();
 				yield break;
 			case "music": 
-				arrBtsEstat[1] = (object) comproverState(RuntimeServices.UnboxBoolean(arrBtsEstat[1]));
+				arrBtsEstat[1] = comproverState(RuntimeServices.UnboxBoolean(arrBtsEstat[1]));
 				MusicGestio();
 				yield break;
 			case "pant_comp": 
-				arrBtsEstat[0] = (object) comproverState(RuntimeServices.UnboxBoolean(arrBtsEstat[0]));
+				arrBtsEstat[0] = comproverState(RuntimeServices.UnboxBoolean(arrBtsEstat[0]));
 				// Toggles full screen at a fixed 640x480.
 				if (Screen.fullScreen)
 				{
@@ -218,7 +218,7 @@ public class mainControl : MonoBehaviour
 		GameObject cosos = GameObject.Find("Sounds");
 		foreach (Transform cos in cosos.transform)
 		{
-			((AudioSource) ((Component) cos.gameObject.transform).GetComponent(typeof(AudioSource))).volume = 0;
+			((AudioSource) cos.GetComponent(typeof(AudioSource))).volume = 0;
 		}
 	}
 	
@@ -233,7 +233,7 @@ public class mainControl : MonoBehaviour
 		{
 			i+= 1;
 			Debug.Log("VOLUMS DAUDIO " + arrVolumes[(int) i]);
-			((AudioSource) ((Component) cos.gameObject.transform).GetComponent(typeof(AudioSource))).volume = (float) RuntimeServices.UnboxSingle(arrVolumes[(int) i]);
+			((AudioSource) cos.GetComponent(typeof(AudioSource))).volume = (float) RuntimeServices.UnboxSingle(arrVolumes[(int) i]);
 		}
 	}
 	
@@ -300,7 +300,7 @@ public class mainControl : MonoBehaviour
 		Debug.Log("MusicGestio ingam " + ingameBool + " silenciado " + silenciado);
 		if (MusicState)
 		{
-			Debug.Log("DESACTIVA MUSIC " + ((UnityEngine.Object) audioIn.transform).name);
+			Debug.Log("DESACTIVA MUSIC " + audioIn.transform.name);
 			((SoundGestor) audioOut.GetComponent(typeof(SoundGestor))).VolumNo();
 			((SoundGestor) audioIn.GetComponent(typeof(SoundGestor))).VolumNo();
 			MusicState = false;
@@ -309,7 +309,7 @@ public class mainControl : MonoBehaviour
 		{
 			((SoundGestor) audioOut.GetComponent(typeof(SoundGestor))).VolumNo();
 			((SoundGestor) audioIn.GetComponent(typeof(SoundGestor))).VolumSi();
-			Debug.Log("ACTIVA INGAME ingam " + ((UnityEngine.Object) audioIn.transform).name);
+			Debug.Log("ACTIVA INGAME ingam " + audioIn.transform.name);
 			MusicState = true;
 		}
 	}
@@ -374,7 +374,7 @@ public class mainControl : MonoBehaviour
 		GameObject cosos = GameObject.Find("cont_players");
 		foreach (Transform cos in cosos.transform)
 		{
-			((ClickSimplePlayers) ((Component) cos).gameObject.GetComponent(typeof(ClickSimplePlayers))).resetClick();
+			((ClickSimplePlayers) cos.gameObject.GetComponent(typeof(ClickSimplePlayers))).resetClick();
 		}
 	}
 	
@@ -410,7 +410,7 @@ public class mainControl : MonoBehaviour
 		
 		for (int i = 0; i < totalPantalles; i++)
 		{
-			if ((double) i >= partitsPassats)
+			if (i >= partitsPassats)
 			{
 				arrJugabale[i] = false;
 				
@@ -483,7 +483,7 @@ public class mainControl : MonoBehaviour
 		GameObject cosos = GameObject.Find("opciones_contenidor");
 		foreach (Transform cos in cosos.transform)
 		{
-			((Component) cos).gameObject.active = true;
+			cos.gameObject.active = true;
 		}
 	}
 	
@@ -493,7 +493,7 @@ public class mainControl : MonoBehaviour
 		GameObject cosos = GameObject.Find("opciones_contenidor");
 		foreach (Transform cos in cosos.transform)
 		{
-			((Component) cos).gameObject.active = false;
+			cos.gameObject.active = false;
 		}
 	}
 	
@@ -503,9 +503,9 @@ public class mainControl : MonoBehaviour
 	/// </summary>
 	public virtual void clickRemover(Transform cont)
 	{
-		foreach (Transform child in ((Component) cont).transform)
+		foreach (Transform child in cont)
 		{
-			GameObject nen = ((Component) ((Component) child).transform).gameObject;
+			GameObject nen = child.gameObject;
 			((ClickSimple) nen.GetComponent(typeof(ClickSimple))).resetClick();
 		}
 	}
@@ -544,7 +544,7 @@ public class mainControl : MonoBehaviour
 		GameObject cosos = GameObject.Find("centre_bts");
 		foreach (Transform cos in cosos.transform)
 		{
-			((ClickSimple) ((Component) cos).gameObject.GetComponent(typeof(ClickSimple))).activateButt();
+			((ClickSimple) cos.gameObject.GetComponent(typeof(ClickSimple))).activateButt();
 		}
 	}
 	
@@ -553,7 +553,7 @@ public class mainControl : MonoBehaviour
 		GameObject cosos = GameObject.Find("centre_bts");
 		foreach (Transform cos in cosos.transform)
 		{
-			((ClickSimple) ((Component) cos).gameObject.GetComponent(typeof(ClickSimple))).deactivateButt();
+			((ClickSimple) cos.gameObject.GetComponent(typeof(ClickSimple))).deactivateButt();
 		}
 	}
 	
@@ -587,7 +587,7 @@ public class mainControl : MonoBehaviour
 	
 	public virtual void putCarga()
 	{
-		((Component) loading.transform.FindChild("loading_sp")).active = true;
+		loading.transform.FindChild("loading_sp").active = true;
 	}
 	
 	/// <summary>
@@ -597,6 +597,6 @@ public class mainControl : MonoBehaviour
 	{
 		Time.timeScale = 1;
 		canviaMusicOffgame();
-		arrBtsEstat = new UnityScript.Lang.Array(new object[]{((object) false), ((object) false), ((object) false)});
+		arrBtsEstat = new UnityScript.Lang.Array(new object[]{false, false, false});
 	}
 }
