@@ -180,8 +180,7 @@ public class optionsControl : MonoBehaviour
 
 	public virtual void pausePlayers(bool @bool)
 	{
-		Transform tm = null;
-		tm = jugadorsObj.transform;
+		Transform tm = jugadorsObj.transform;
 		foreach(Transform child in tm)
 		{
 			child.gameObject.GetComponent<jugadorControl>().setPause(@bool);
@@ -427,10 +426,8 @@ public class optionsControl : MonoBehaviour
 		else
 		{
 			Vector3 toFora= default(Vector3);
-			Vector3 directionPlayer = default(Vector3);
-			bool unjugador = default(bool);
-			unjugador = controllerObj.GetComponent<ingameControl>().getunjugador();
-			directionPlayer = player.transform.position;
+			bool unjugador = controllerObj.GetComponent<ingameControl>().getunjugador();
+			Vector3 directionPlayer = player.transform.position;
 			// A pass toward the sideline the player already stands on goes out of play: the ball
 			// is sent 15 units sideways and the play is lost.
 			if (nomClicat == "pase" && onEstem == "dreta" && direccioClicada == "dreta")
@@ -560,9 +557,8 @@ public class optionsControl : MonoBehaviour
 			clicable = false;
 			escullDireccio = false;
 			double tiempoZone = controllerObj.GetComponent<ingameControl>().getTemps();
-			bool resultat = default(bool);
 			// comprovemEleccio can set segada, so it must run before the check below.
-			resultat = comprovemEleccio(nomClicat, direccioClicada);
+			bool resultat = comprovemEleccio(nomClicat, direccioClicada);
 			double tempsNum = tempsLag();
 			string segadaStr = null;
 			// segada means the rival's "regatemig" was not beaten. The player is tackled whatever
@@ -1440,7 +1436,7 @@ public class optionsControl : MonoBehaviour
 	public virtual void bolaXao()
 	{
 		Debug.Log("bolaXao");
-		Vector3 destinacio = new Vector3((float)15, (float)3, (float)9);
+		Vector3 destinacio = new Vector3(15, 3, 9);
 		Hashtable args = new Hashtable();
 		args.Add("position", destinacio);
 		args.Add("time", 0.2f);
@@ -1455,43 +1451,38 @@ public class optionsControl : MonoBehaviour
 	public virtual void usaLaFuerza()
 	{
 		Debug.Log("FUERZACAAAAAAARRL");
-		Rigidbody fuerza = null;
-		fuerza = (Rigidbody) pilotaObj.AddComponent(typeof(Rigidbody));
+		Rigidbody fuerza = (Rigidbody) pilotaObj.AddComponent(typeof(Rigidbody));
 		fuerza.mass = 0.4f;
 		fuerza.collisionDetectionMode = CollisionDetectionMode.Continuous;
 		fuerza.detectCollisions = true;
-		Vector3 forceRigidBody= default(Vector3);
-		forceRigidBody = new Vector3((float)30, (float)200, (float)200);
+		Vector3 forceRigidBody = new Vector3(30, 200, 200);
 		fuerza.AddForce(forceRigidBody);
 	}
 
 	public virtual void addforcePilota()
 	{
 		Debug.Log(" addforcePilota FUERZACAAAAAAARRL");
-		Rigidbody fuerza = null;
-		fuerza = (Rigidbody) pilotaObj.AddComponent(typeof(Rigidbody));
+		Rigidbody fuerza = (Rigidbody) pilotaObj.AddComponent(typeof(Rigidbody));
 		fuerza.mass = 0.4f;
 		fuerza.collisionDetectionMode = CollisionDetectionMode.Continuous;
 		fuerza.detectCollisions = true;
-		fuerza.AddForce(new Vector3((float)0, (float)10, (float)50));
+		fuerza.AddForce(new Vector3(0, 10, 50));
 	}
 
 	public virtual void addforcePilotaNuvols()
 	{
 		Debug.Log(" addforcePilota FUERZACAAAAAAARRL");
-		Rigidbody fuerza = null;
-		fuerza = (Rigidbody) pilotaObj.AddComponent(typeof(Rigidbody));
+		Rigidbody fuerza = (Rigidbody) pilotaObj.AddComponent(typeof(Rigidbody));
 		fuerza.mass = 0.4f;
 		fuerza.collisionDetectionMode = CollisionDetectionMode.Continuous;
 		fuerza.detectCollisions = true;
-		fuerza.AddForce(new Vector3((float)0, (float)50, (float)20));
+		fuerza.AddForce(new Vector3(0, 50, 20));
 	}
 
 	public virtual void AddRiggyPilota()
 	{
 		Debug.Log(" addforcePilota FUERZACAAAAAAARRL");
-		Rigidbody fuerza = null;
-		fuerza = (Rigidbody) pilotaObj.AddComponent(typeof(Rigidbody));
+		Rigidbody fuerza = (Rigidbody) pilotaObj.AddComponent(typeof(Rigidbody));
 		fuerza.mass = 0.4f;
 		fuerza.collisionDetectionMode = CollisionDetectionMode.Continuous;
 		fuerza.detectCollisions = true;
@@ -1585,9 +1576,8 @@ public class optionsControl : MonoBehaviour
 	{
 		copis_spr = GameObject.Find("copis");
 		copis_spr.transform.FindChild("copis_sp").active = true;
-		tk2dSprite ontro = null;
-		ontro = (tk2dSprite) GameObject.Find("copis_sp").GetComponent("tk2dSprite");
-		ontro.spriteId = ontro.GetSpriteIdByName(str);
+		tk2dSprite copy = (tk2dSprite) GameObject.Find("copis_sp").GetComponent("tk2dSprite");
+		copy.spriteId = copy.GetSpriteIdByName(str);
 	}
 
 	public virtual void killJugadors()
