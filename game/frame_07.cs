@@ -1,9 +1,7 @@
 using System;
-using System.Security;
 using Boo.Lang;
 using UnityScript.Lang;
 using UnityEngine;
-using System.Runtime.CompilerServices;
 [Serializable]
 public class frame_07 : MonoBehaviour
 {

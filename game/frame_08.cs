@@ -1,11 +1,8 @@
 using System;
 using System.Collections;
-using System.Security;
 using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 using UnityEngine;
-using System.Runtime.CompilerServices;
 [Serializable]
 public class frame_08 : MonoBehaviour
 {

@@ -1,10 +1,7 @@
 using System;
-using System.Security;
 using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 using UnityEngine;
-using System.Runtime.CompilerServices;
 [Serializable]
 public class guiIngame : MonoBehaviour
 {
