@@ -1,5 +1,4 @@
 using System;
-using UnityEngine;
 
 /// <summary>
 /// An arrow or a numbered dot of the instruction pages.

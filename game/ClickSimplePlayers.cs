@@ -1,5 +1,4 @@
 using System;
-using UnityEngine;
 
 /// <summary>
 /// A kit button of Menu_1: its press goes to mainControl.clickedPlayer, which marks it.
